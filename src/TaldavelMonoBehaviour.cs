@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the ghost states.
+/// </summary>
+public class TaldavelMonoBehaviour : MonoBehaviour
+{
+}

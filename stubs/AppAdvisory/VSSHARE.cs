@@ -1,0 +1,61 @@
+// Stand-in for the share asset: DOTakeScreenShot raises OnScreenshotTaken with a blank texture; Share
+// (a stand-in call) picks a target in the share window and raises OnShared; the DO calls move `state`.
+using System;
+using UnityEngine;
+
+namespace AppAdvisory.SharingSystem
+{
+    public class VSSHARE : MonoBehaviour
+    {
+        public static VSSHARE self;
+        public ButtonShareState state;
+
+        public static event Action<Texture2D> OnScreenshotTaken;
+        public static event Action OnShared;
+
+        void Awake()
+        {
+            self = this;
+        }
+
+        /// <summary>The shot is taken at the end of the frame.</summary>
+        public static void DOTakeScreenShot()
+        {
+            self.StartCoroutine(TakeShot());
+        }
+
+        static System.Collections.IEnumerator TakeShot()
+        {
+            yield return new WaitForEndOfFrame();
+            if (OnScreenshotTaken != null) OnScreenshotTaken(new Texture2D(1, 1));
+        }
+
+        public static void DOOpenScreenshotButton()
+        {
+            self.state = ButtonShareState.isIcon;
+        }
+
+        public static void DOHideScreenshotIcon()
+        {
+            self.state = ButtonShareState.isClosed;
+        }
+
+        public static void DOHideIcon()
+        {
+            self.state = ButtonShareState.isClosed;
+        }
+
+        public static void DOCloseShareWindow()
+        {
+            self.state = ButtonShareState.isIcon;
+        }
+
+        /// <summary>Stand-in: the player picks a share target in the share window.</summary>
+        public static void Share(ShareType type)
+        {
+            self.state = ButtonShareState.isShareWindows;
+            Debug.Log("Shared to " + type);
+            if (OnShared != null) OnShared();
+        }
+    }
+}
