@@ -42,8 +42,6 @@ public class ClickControls : Controls
                         _pController.DoSpecial();
                     }
                 }
-                else
-                    remainingTime -= Time.deltaTime;
             }
             else
                 _pController.Horizontal = Input.mousePosition.x < Screen.width / 2 ? -1 : 1;

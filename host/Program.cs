@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>
+    /// Plays the engine's part: builds the scenes, runs the frame loop and feeds it the commands a
+    /// player types, one a line.
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string prefs = "game.prefs";
+            int seed = Environment.TickCount;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                if (args[i] == "--prefs") prefs = args[i + 1];
+                else if (args[i] == "--seed") seed = int.Parse(args[i + 1]);
+            }
+            Start(seed, prefs);
+            string line;
+            while ((line = Console.ReadLine()) != null)
+                if (!Run(line)) return 0;
+            Run("quit");
+            return 0;
+        }
+
+        /// <summary>Starts at the first scene, with prefs from the file (none when null).</summary>
+        public static void Start(int seed, string prefsFile)
+        {
+            Engine.Reset();
+            UnityEngine.Random.InitState(seed);
+            if (prefsFile != null) PlayerPrefs.UseFile(prefsFile);
+            Scenes.Register();
+            SceneManager.LoadScene(Scenes.First);
+            Engine.Frame();
+        }
+
+        static readonly Vector2 Middle = new Vector2(540, 960);
+
+        /// <summary>Runs one command; false once the player quits.</summary>
+        public static bool Run(string line)
+        {
+            int hash = line.IndexOf('#');
+            string[] words = (hash >= 0 ? line.Substring(0, hash) : line).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return true;
+            string arg = string.Join(" ", words.Skip(1));
+            try
+            {
+                switch (words[0])
+                {
+                    case "wait": Engine.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+                    case "click": Click(string.Join(" ", words.Skip(1))); break;
+                    case "key": Key(Parse(words[1]), 0); break;
+                    case "hold": Key(Parse(words[1]), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); break;
+                    case "swipe": Swipe(words[1]); break;
+                    case "touch": Touch(words[1], float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); break;
+                    case "share": AppAdvisory.SharingSystem.VSSHARE.Share(ShareType.Native); Engine.Frame(); break;
+                    case "pause": Focus(false); break;
+                    case "resume": Focus(true); break;
+                    case "screen": Console.WriteLine(Screen()); break;
+                    case "quit": PlayerPrefs.Save(); return false;
+                    default: Console.WriteLine("Unknown command: " + words[0]); break;
+                }
+            }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+            {
+                Console.WriteLine("Cannot run '" + line.Trim() + "': " + e.Message);
+            }
+            return true;
+        }
+
+        static KeyCode Parse(string key)
+        {
+            return (KeyCode)Enum.Parse(typeof(KeyCode), key, true);
+        }
+
+        static void Key(KeyCode key, float seconds)
+        {
+            Input.SetKey(key, true);
+            Engine.Frame();
+            Engine.Run(seconds);
+            Input.SetKey(key, false);
+            Engine.Frame();
+        }
+
+        /// <summary>A quick drag across the middle of the screen.</summary>
+        static void Swipe(string direction)
+        {
+            Vector2 d = direction == "left" ? new Vector2(-300, 0) : direction == "right" ? new Vector2(300, 0)
+                : direction == "up" ? new Vector2(0, 300) : direction == "down" ? new Vector2(0, -300)
+                : throw new ArgumentException("swipe left, right, up or down");
+            Input.mousePosition = Middle;
+            Input.SetMouseButton(0, true);
+            Engine.Frame();
+            Input.mousePosition = Middle + d;
+            Engine.Frame();
+            Input.SetMouseButton(0, false);
+            Engine.Frame();
+        }
+
+        /// <summary>The active scene objects, in hierarchy order.</summary>
+        static IEnumerable<GameObject> Visible()
+        {
+            return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)
+                .SelectMany(t => t.GetComponentsInChildren<Transform>()).Select(t => t.gameObject);
+        }
+
+        static string LabelOf(GameObject g)
+        {
+            Text t = g.GetComponentInChildren<Text>();
+            return t == null ? null : t.text;
+        }
+
+        static GameObject Named(string name)
+        {
+            var all = Visible().ToList();
+            return all.FirstOrDefault(g => g.name == name)
+                ?? all.FirstOrDefault(g => g.GetComponent<Button>() != null && string.Equals(LabelOf(g), name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        static void Click(string name)
+        {
+            GameObject g = Named(name);
+            Button b = g == null ? null : g.GetComponent<Button>();
+            var handlers = g == null ? new IPointerClickHandler[0] : g.GetComponents<IPointerClickHandler>();
+            if (b != null && !b.interactable) Console.WriteLine(name + " can't be pressed now");
+            else if (b != null) b.onClick.Invoke();
+            else if (handlers.Length > 0)
+                foreach (var h in handlers) h.OnPointerClick(new PointerEventData(null) { position = Middle });
+            else Console.WriteLine("Nothing to click named " + name);
+            Engine.Frame();
+        }
+
+        static void Touch(string name, float seconds)
+        {
+            GameObject g = Named(name);
+            if (g == null || g.GetComponent<IPointerEnterHandler>() == null)
+            {
+                Console.WriteLine("Nothing to touch named " + name);
+                return;
+            }
+            // The finger is on the control, so the press is where the control is.
+            Vector2 at = Middle + (Vector2)g.transform.position;
+            var data = new PointerEventData(null) { position = at };
+            foreach (var h in g.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(data);
+            Input.mousePosition = at;
+            Input.SetMouseButton(0, true);
+            Engine.Run(seconds);
+            Input.SetMouseButton(0, false);
+            foreach (var h in g.GetComponents<IPointerExitHandler>()) h.OnPointerExit(data);
+            Engine.Frame();
+        }
+
+        /// <summary>The app goes to the background or comes back.</summary>
+        static void Focus(bool back)
+        {
+            foreach (GameObject g in Visible().ToList())
+            {
+                Engine.SendToObject(g, "OnApplicationPause", !back);
+                Engine.SendToObject(g, "OnApplicationFocus", back);
+            }
+            Engine.Frame();
+        }
+
+        /// <summary>What a player sees: the scene, the active texts and buttons.</summary>
+        public static string Screen()
+        {
+            var lines = new List<string> { "== " + SceneManager.GetActiveScene().name + " ==" };
+            foreach (GameObject g in Visible())
+            {
+                Button b = g.GetComponent<Button>();
+                AbstractSettings s = g.GetComponent<AbstractSettings>();
+                Text t = g.GetComponent<Text>();
+                if (b != null)
+                    lines.Add("[" + g.name + "] " + (LabelOf(g) ?? "") + (s != null ? (s.CurrentStatus ? " (on)" : " (off)") : "")
+                        + (b.interactable ? "" : " (can't press)"));
+                else if (t != null && !string.IsNullOrEmpty(t.text) && (g.transform.parent == null || g.transform.parent.GetComponent<Button>() == null))
+                    lines.Add(g.name + ": " + t.text);
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+    }
+}
