@@ -1,9 +1,10 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 /// <summary>
-/// The first run's tutorial: it shows until the player taps, and is then marked seen for good.
+/// The first run's tutorial: it shows until the player taps it, and is then marked seen for good.
 /// </summary>
-public class TutorialScript : MonoBehaviour
+public class TutorialScript : MonoBehaviour, IPointerClickHandler
 {
     public static bool IsSeen
     {
@@ -18,15 +19,10 @@ public class TutorialScript : MonoBehaviour
         IsTutorialActive = true;
     }
 
-    private void Update()
+    public void OnPointerClick(PointerEventData eventData)
     {
-        if (!IsTutorialActive)
-            return;
-        if (Input.GetMouseButtonDown(0) || (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began))
-        {
-            IsTutorialActive = false;
-            PlayerPrefs.SetInt("TutorialSeen", 1);
-            gameObject.SetActive(false);
-        }
+        IsTutorialActive = false;
+        PlayerPrefs.SetInt("TutorialSeen", 1);
+        gameObject.SetActive(false);
     }
 }

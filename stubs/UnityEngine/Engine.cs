@@ -274,7 +274,7 @@ namespace UnityEngine
                 bool builtIn = t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsNotSerialized) continue;
+                    if (f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsDefined(typeof(NonSerializedAttribute))) continue;
                     if (!builtIn && !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }

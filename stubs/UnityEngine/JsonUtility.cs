@@ -18,7 +18,7 @@ namespace UnityEngine
             var chain = new List<Type>();
             for (Type t = type; t != null && t != typeof(object); t = t.BaseType) chain.Insert(0, t);
             return chain.SelectMany(t => t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized
+                .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute))
                     && !typeof(Delegate).IsAssignableFrom(f.FieldType) && Serializable(f.FieldType));
         }
 
