@@ -34,9 +34,8 @@ namespace Host
         /// <summary>Starts at the first scene, with prefs from the file (none when null).</summary>
         public static void Start(int seed, string prefsFile)
         {
-            Engine.Reset();
             UnityEngine.Random.InitState(seed);
-            if (prefsFile != null) PlayerPrefs.UseFile(prefsFile);
+            PlayerPrefs.UseFile(prefsFile);
             Scenes.Register();
             SceneManager.LoadScene(Scenes.First);
             Engine.Frame();

@@ -205,11 +205,11 @@ namespace UnityEngine
                     (p.Value is int ? p.Value.ToString() : Uri.EscapeDataString((string)p.Value))));
         }
 
-        /// <summary>Stand-in: names the prefs file and loads what it holds.</summary>
+        /// <summary>Stand-in: names the prefs file (none for null) and loads what it holds.</summary>
         public static void UseFile(string path)
         {
             file = path;
-            if (!File.Exists(path)) return;
+            if (path == null || !File.Exists(path)) return;
             lock (values)
                 foreach (string[] p in File.ReadAllLines(path).Select(l => l.Split('\t')).Where(p => p.Length == 3))
                     values[p[1]] = p[0] == "i" ? (object)int.Parse(p[2]) : Uri.UnescapeDataString(p[2]);

@@ -14,10 +14,26 @@ namespace Game.Tests
     /// </summary>
     public static class Game
     {
-        public static void Start(int seed = 7)
+        public static void Start(int seed = 7, int bones = 0, string prefs = null)
         {
             Fresh();
-            Host.Program.Start(seed, null);
+            if (bones > 0) PlayerPrefs.SetInt("Bones", bones);
+            Host.Program.Start(seed, prefs);
+            Do("wait 0.5");
+        }
+
+        /// <summary>A second start of the game on the prefs the first saved to the file.</summary>
+        public static void Restart(string prefs, int seed = 7)
+        {
+            Do("quit");
+            Start(seed, 0, prefs);
+        }
+
+        public static string TempPrefs()
+        {
+            string path = System.IO.Path.GetTempFileName();
+            System.IO.File.Delete(path);
+            return path;
         }
 
         /// <summary>Empty prefs, no objects, and the game's static state as at a new start.</summary>
@@ -55,9 +71,9 @@ namespace Game.Tests
         }
 
         /// <summary>From the start to the menu, then into a run past the tutorial.</summary>
-        public static void ToRun(int seed = 7)
+        public static void ToRun(int seed = 7, int bones = 0)
         {
-            Start(seed);
+            Start(seed, bones);
             Do("wait 0.5", "click Play", "wait 0.2", "click Tutorial");
         }
 
