@@ -235,9 +235,14 @@ namespace UnityEngine
             return default(T);
         }
 
+        /// <summary>An active scene object by name, or by path from a root ("a/b").</summary>
         public static GameObject Find(string name)
         {
-            return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+            int slash = name.IndexOf('/');
+            if (slash < 0) return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+            GameObject root = Find(name.Substring(0, slash));
+            Transform t = root == null ? null : root.transform.Find(name.Substring(slash + 1));
+            return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
         }
 
         public static GameObject FindGameObjectWithTag(string tag)

@@ -150,5 +150,243 @@ namespace Game.Tests
             Assert.Equal(LayerMask.NameToLayer("Husky"), Player.gameObject.layer);
             Assert.True(Object.FindObjectOfType<FlashLight>().light.enabled);
         }
+    
+        /// <summary>Plays on, continuing with a Revive after each crash while one is owned.</summary>
+        static void RunWithRevives(float seconds)
+        {
+            for (float t = 0; t < seconds; t += 0.5f)
+            {
+                Game.Do("wait 0.5");
+                if (Game.Named("PreEndInGamePanel") != null) Game.Do("click Continue");
+            }
+        }
+
+        [Fact]
+        public void J23_GhostsChaseJoinThePackAndFreezeWhilePaused()
+        {
+            Game.Start(bones: 1000);
+            Buy("REVIVE", 6);
+            Game.Do("click Play", "wait 0.2", "click Tutorial");
+            RunWithRevives(12);
+            var cone = Object.FindObjectOfType<GhostsCone>();
+            var pack = Object.FindObjectsOfType<Ghost>().Where(g => g.transform.parent == cone.transform).ToList();
+            Assert.NotEmpty(pack);
+            Assert.Contains(Ghost.firstBusted, pack);
+            Assert.True(Vector3.Distance(Ghost.firstBusted.transform.position, cone.transform.position) < 0.2f);
+
+            Game.Do("key Escape");
+            var ghosts = Object.FindObjectsOfType<Ghost>().ToDictionary(g => g, g => g.transform.position);
+            Game.Do("wait 1");
+            Assert.All(ghosts, g => Assert.Equal(g.Value, g.Key.transform.position));
+        }
+
+        [Fact]
+        public void J24_TheLampDrainsFlickersGoesOutAndSpaceRefillsIt()
+        {
+            Game.ToRun();
+            var lamp = Object.FindObjectOfType<FlashLight>();
+            Light sun = Object.FindObjectOfType<DirectionalLigntIntensity>().GetComponent<Light>();
+            float bright = sun.intensity;
+            Game.Do("wait 5");
+            Assert.InRange(lamp.fill.fillAmount, 0.45f, 0.55f);
+            bool flickered = false;
+            for (int i = 0; i < 30; i++)
+            {
+                Game.Do("wait 0.1");
+                flickered |= !lamp.fill.enabled;
+            }
+            Assert.True(flickered);
+            Assert.True(sun.intensity < bright);
+            Game.Do("wait 2");
+            Assert.Equal(0, lamp.light.intensity);
+            Color dark = RenderSettings.ambientLight;
+            Game.Do("wait 0.6");
+            Assert.NotEqual(dark, RenderSettings.ambientLight);
+            Game.Do("key Space");
+            Assert.True(lamp.fill.fillAmount > 0.9f);
+            Assert.Equal(bright, sun.intensity, 3);
+        }
+
+        [Fact]
+        public void J25_SwipeDownUsesTheChargedAbilityThenItRecharges()
+        {
+            Game.Start(bones: 1300);
+            Game.Do("click Shop", "click SLOWMO", "click Buy", "key Escape");
+            Buy("REVIVE", 1);
+            Game.Do("click Play", "wait 0.2", "click Tutorial", "swipe down");
+            Assert.Equal(1f, Time.timeScale);
+            Game.Do("wait 31");
+            var ability = Object.FindObjectOfType<SpecialAbility>();
+            Assert.Equal(1f, ability.Fill.fillAmount);
+            if (Game.Named("PreEndInGamePanel") != null) Game.Do("click Continue");
+            Game.Do("swipe down");
+            Assert.Equal(0.7f, Time.timeScale);
+            Assert.True(ability.Fill.fillAmount < 0.05f);
+            Game.Do("swipe down");
+            Assert.True(ability.Fill.fillAmount < 0.05f);
+        }
+
+        [Fact]
+        public void J26_HeadstartFliesImmortalThenBlinks()
+        {
+            Game.Start(bones: 1000);
+            Buy("HEADSTART", 2);
+            Game.Do("click Play", "wait 0.1");
+            Assert.Equal("2", Game.Text("HeadStart/Label"));
+            Game.Do("click Tutorial", "click HeadStart", "wait 2");
+            Assert.Equal(1, PlayerDataController.Instance.Additions["HEADSTART"].Count);
+            Assert.True(PlayerScore.ThisPlayerScore.Distance > 60);
+            Game.Do("wait 2.1");
+            var renderers = Player.GetComponentsInChildren<Renderer>();
+            bool blinked = false;
+            for (int i = 0; i < 10; i++)
+            {
+                Game.Do("wait 0.1");
+                blinked |= renderers.Any(r => !r.enabled);
+            }
+            Assert.True(blinked);
+            Assert.Null(Game.Named("PreEndInGamePanel"));
+
+            Game.Do("wait 20", "click NoThanks", "click Restart", "wait 0.1");
+            Assert.NotNull(Game.Named("HeadStart"));
+            Game.Do("wait 3.5");
+            Assert.Null(Game.Named("HeadStart"));
+            Assert.Equal(1, PlayerDataController.Instance.Additions["HEADSTART"].Count);
+        }
+
+        [Fact]
+        public void J27_PauseStopsTheRunAndResumeCountsDown()
+        {
+            Game.ToRun();
+            Game.Do("key Escape");
+            Assert.Equal(0f, Time.timeScale);
+            string hint = Game.Text("Hint");
+            Assert.Equal(hint.ToUpperInvariant(), hint);
+            Assert.True(PlayerScore.ThisPlayerScore.RunAudioManager.NormalSource.mute);
+            float distance = PlayerScore.ThisPlayerScore.Distance;
+            Game.Do("pause", "wait 1");
+            Assert.Equal(distance, PlayerScore.ThisPlayerScore.Distance);
+            Game.Do("key Return", "wait 0.1");
+            Assert.Equal("5", Game.Text("CountDown"));
+            Game.Do("wait 0.6");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Null(Game.Named("CountDown"));
+
+            Game.Do("pause");
+            Assert.Equal(0f, Time.timeScale);
+            Game.Do("resume", "wait 1");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.False(PlayerScore.ThisPlayerScore.RunAudioManager.NormalSource.mute);
+        }
+
+        [Fact]
+        public void J28_ACrashOffersAReviveOrEndsTheRun()
+        {
+            Game.Start(bones: 200);
+            Buy("REVIVE", 1);
+            Game.Do("click Play", "wait 0.2", "click Tutorial", "wait 10");
+            Assert.Contains("[Continue] REVIVE", Game.Screen());
+            float distance = PlayerScore.ThisPlayerScore.Distance;
+            Game.Do("click Continue", "wait 1");
+            Assert.Equal(0, PlayerDataController.Instance.CountOfRecoveries);
+            Assert.NotNull(Game.Named("MainInGamePanel"));
+            Assert.True(PlayerScore.ThisPlayerScore.Distance > distance);
+            Game.Do("wait 15");
+            Assert.Contains("[Continue] REVIVE (can't press)", Game.Screen());
+            Game.Do("click Continue", "click NoThanks");
+            Assert.Contains("GAME OVER", Game.Screen());
+        }
+
+        [Fact]
+        public void J29_EndScreenCreditsTheRunAndPaysTheExtrasOnce()
+        {
+            Game.Start(bones: 100);
+            Buy("DOUBLE BONES", 1);
+            Game.Do("click Play", "wait 0.2", "click Tutorial");
+            InTheWay(p => p.Bone, "Bone");
+            InTheWay(p => p.Bone, "Bone", 2.5f);
+            Game.Do("wait 15", "click NoThanks", "wait 0.1");
+            int run = PlayerScore.ThisPlayerScore.Bones;
+            Assert.True(run >= 2);
+            Assert.Equal((2 * run).ToString(), Game.Text("EndInGamePanel/Bones"));
+            Assert.Equal(80 + 2 * run, PlayerDataController.Instance.Bones);
+            Assert.Equal(0, PlayerDataController.Instance.Additions["DOUBLE BONES"].Count);
+            int best = (int)PlayerScore.ThisPlayerScore.Distance;
+            Assert.Equal(best, PlayerPrefs.GetInt("TopDistance"));
+            Assert.Equal(best + " m", Game.Text("TopDistance"));
+
+            Game.Do("click WatchAd", "click WatchAd");
+            Assert.Equal(80 + 4 * run, PlayerDataController.Instance.Bones);
+            Game.Do("share", "pause", "resume", "share", "pause", "resume");
+            Assert.Equal(580 + 4 * run, PlayerDataController.Instance.Bones);
+
+            Game.Do("click BonesStore");
+            Assert.NotNull(Game.Named("BonesMenuPanel"));
+            Game.Do("click Close", "click About");
+            Assert.Null(Game.Named("BonesMenuPanel"));
+            Game.Do("key Escape", "key Escape");
+            Assert.Null(Game.Named("AboutMenuPanel"));
+            Game.Do("key Escape", "wait 0.1");
+            Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void J30_ScoreManagerKeepsTheHigherBestInTheCloudAndLocally()
+        {
+            Game.Start();
+            Game.Do("click Options", "click Facebook");
+            PlayerPrefs.SetInt("TopDistance", 100);
+            var root = Firebase.Database.FirebaseDatabase.DefaultInstance.RootReference;
+            ScoreManager.Instance.DownloadScore();
+            Assert.True(Eventually(() => Stored(root) == "100"));
+
+            root.Child("scores").Child(FBManager.FBID).SetValueAsync(250);
+            ScoreManager.Instance.DownloadScore();
+            Assert.True(Eventually(() => PlayerPrefs.GetInt("TopDistance") == 250));
+        }
+
+        static string Stored(Firebase.Database.DatabaseReference root)
+        {
+            var snapshot = root.Child("scores").Child(FBManager.FBID).GetValueAsync().Result;
+            return snapshot.Exists ? snapshot.GetValue(false).ToString() : null;
+        }
+
+        static bool Eventually(System.Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++) System.Threading.Thread.Sleep(20);
+            return condition();
+        }
+
+        [Fact]
+        public void J31_TheTargetShowsTheLargerOfTheRunAndTheBest()
+        {
+            Game.Start();
+            PlayerPrefs.SetInt("TopDistance", 500);
+            Game.Do("click Play", "wait 0.2", "click Tutorial", "wait 1");
+            Assert.Equal("500 m", Game.Text("FacebookTarget/Distance"));
+            PlayerPrefs.SetInt("TopDistance", 0);
+            Game.Do("click Pause", "click Menu", "wait 0.2", "click Play", "wait 2");
+            Assert.Equal(PlayerScore.ThisPlayerScore.Distance.ToString("F0") + " m", Game.Text("FacebookTarget/Distance"));
+        }
+
+        [Fact]
+        public void J32_TheSceneLives()
+        {
+            Game.ToRun();
+            Transform cam = Camera.main.transform;
+            float behind = Player.position.z - cam.position.z;
+            var body = Object.FindObjectsOfType<Breathing>().First().transform;
+            Vector3 scale = body.localScale, hover = body.parent.localPosition;
+            Transform cloud = Game.Named("Cloud0").transform;
+            Vector3 drift = cloud.localPosition;
+            Game.Do("wait 11");
+            Assert.NotEmpty(Game.Named("Lightning").GetComponent<Animator>().Triggers);
+            Assert.NotEqual(scale, body.localScale);
+            Assert.NotEqual(hover, body.parent.localPosition);
+            Assert.NotEqual(drift, cloud.localPosition);
+            Assert.Equal(behind, Player.position.z - cam.position.z, 2);
+            Assert.Equal(LightShadows.None, Object.FindObjectOfType<DirectionalLigntIntensity>().GetComponent<Light>().shadows);
+            Assert.Null(Game.Named(PathGenerator.IsWinter ? "Snow" : "Rain"));
+        }
     }
 }
