@@ -68,6 +68,8 @@ namespace Game.Tests
         public static void Do(params string[] commands)
         {
             foreach (string c in commands) Host.Program.Run(c);
+            // A script's exception is logged by the engine and the game goes on, so it is checked here.
+            if (Engine.Errors.Count > 0) throw new Exception("The game threw", Engine.Errors[0]);
         }
 
         /// <summary>From the start to the menu, then into a run past the tutorial.</summary>
