@@ -64,12 +64,6 @@ namespace Host
                     case "pause": Focus(false); break;
                     case "resume": Focus(true); break;
                     case "screen": Console.WriteLine(Screen()); break;
-                    case "dbg":
-                        var pl = GameObject.FindGameObjectWithTag("Player");
-                        Console.WriteLine("player " + pl.transform.position + " rot " + pl.transform.eulerAngles);
-                        foreach (var c in UnityEngine.Object.FindObjectsOfType<Collider>().OrderBy(c => Vector3.Distance(c.transform.position, pl.transform.position)).Take(8))
-                            Console.WriteLine(c.name + " " + c.tag + " " + c.transform.position + " " + c.gameObject.layer + " trig " + c.isTrigger);
-                        break;
                     case "quit": PlayerPrefs.Save(); return false;
                     default: Console.WriteLine("Unknown command: " + words[0]); break;
                 }

@@ -46,7 +46,13 @@ namespace TELSALIA
             ScorePosted -= handler;
         }
 
+        /// <summary>The reply comes on the next frame, as a network reply would.</summary>
         public void GetFBScoreOfCurrentUser()
+        {
+            Invoke("SendMyScore", 0);
+        }
+
+        private void SendMyScore()
         {
             int score;
             scores.TryGetValue(FBID ?? "", out score);

@@ -292,7 +292,7 @@ namespace Game.Tests
             PlayerPrefs.SetInt("TopDistance", 321);
             Game.Do("click Ranking");
             Assert.Equal("321 m", Game.Text("PersonalRecord"));
-            Game.Do("click FacebookLogin");
+            Game.Do("click FacebookLogin", "click Back", "click Ranking");
             Assert.Contains("Name: YOU", Game.Screen());
             Assert.Contains("Distance: 321 m", Game.Screen());
             Game.Do("click INVITE FRIENDS", "click INVITE FRIENDS");
