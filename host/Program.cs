@@ -183,7 +183,22 @@ namespace Host
                 else if (t != null && !string.IsNullOrEmpty(t.text) && (g.transform.parent == null || g.transform.parent.GetComponent<Button>() == null))
                     lines.Add(g.name + ": " + t.text);
             }
+            lines.AddRange(Around());
             return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>In a run, what lies just ahead of the husky, nearest first.</summary>
+        static IEnumerable<string> Around()
+        {
+            GameObject player = GameObject.FindGameObjectWithTag("Player");
+            if (player == null) yield break;
+            Vector3 p = player.transform.position;
+            yield return "husky at x " + p.x.ToString("F1") + ", heading " + player.transform.eulerAngles.y.ToString("F0");
+            var near = UnityEngine.Object.FindObjectsOfType<Collider>().Where(c => c.enabled && c.gameObject != player)
+                .Select(c => new { c.name, d = c.transform.position - p }).Where(o => o.d.z > -1 && o.d.z < 15 && Math.Abs(o.d.x) < 6)
+                .OrderBy(o => o.d.z).Take(8);
+            foreach (var o in near)
+                yield return "  " + o.name.Replace("(Clone)", "") + " " + o.d.z.ToString("F0") + " m ahead, " + Math.Abs(o.d.x).ToString("F1") + " m " + (o.d.x < 0 ? "left" : "right");
         }
     }
 }

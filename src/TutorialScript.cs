@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// The first run's tutorial: it shows until the player taps it, and is then marked seen for good.
+/// The first run's tutorial: the run waits while it shows, until the player taps it; it is then
+/// marked seen for good.
 /// </summary>
 public class TutorialScript : MonoBehaviour, IPointerClickHandler
 {
@@ -17,11 +18,13 @@ public class TutorialScript : MonoBehaviour, IPointerClickHandler
     {
         gameObject.SetActive(true);
         IsTutorialActive = true;
+        Time.timeScale = 0;
     }
 
     public void OnPointerClick(PointerEventData eventData)
     {
         IsTutorialActive = false;
+        Time.timeScale = 1;
         PlayerPrefs.SetInt("TutorialSeen", 1);
         gameObject.SetActive(false);
     }

@@ -164,17 +164,19 @@ namespace Game.Tests
         [Fact]
         public void J23_GhostsChaseJoinThePackAndFreezeWhilePaused()
         {
-            Game.Start(bones: 1000);
-            Buy("REVIVE", 6);
+            Game.Start(bones: 2000);
+            Buy("REVIVE", 13);
             Game.Do("click Play", "wait 0.2", "click Tutorial");
-            RunWithRevives(12);
+            RunWithRevives(11);
             var cone = Object.FindObjectOfType<GhostsCone>();
             var pack = Object.FindObjectsOfType<Ghost>().Where(g => g.transform.parent == cone.transform).ToList();
             Assert.NotEmpty(pack);
             Assert.Contains(Ghost.firstBusted, pack);
             Assert.True(Vector3.Distance(Ghost.firstBusted.transform.position, cone.transform.position) < 0.2f);
 
+            if (Game.Named("PreEndInGamePanel") != null) Game.Do("click Continue");
             Game.Do("key Escape");
+            Assert.Equal(0f, Time.timeScale);
             var ghosts = Object.FindObjectsOfType<Ghost>().ToDictionary(g => g, g => g.transform.position);
             Game.Do("wait 1");
             Assert.All(ghosts, g => Assert.Equal(g.Value, g.Key.transform.position));
