@@ -64,35 +64,35 @@ namespace Host
             return displayer;
         }
 
-        static T Iconic<T>(Transform parent, string name) where T : IconicSettings
+        /// <summary>A setting's switch: pressing it changes the setting; its bar shows the state.</summary>
+        static T Setting<T>(Transform parent, string name) where T : BarableSettings
         {
             GameObject go = Ui(name, parent);
             Add<Image>(go);
             T s = Add<T>(go);
             Add<Button>(go).onClick.AddPersistentListener(s.ChangeSettings);
             Label(go.transform, "Label", name.ToUpper());
-            s.IconImage = Img(go.transform, "Icon");
-            s.OnIconSprite = Sprite(name + "IconOn");
-            s.OffIconSprite = Sprite(name + "IconOff");
             s.ColorBarImage = Img(go.transform, "Bar");
             s.OnBarSprite = Sprite("BarOn");
             s.OffBarSprite = Sprite("BarOff");
             return s;
         }
 
+        static T Iconic<T>(Transform parent, string name) where T : IconicSettings
+        {
+            T s = Setting<T>(parent, name);
+            s.IconImage = Img(s.transform, "Icon");
+            s.OnIconSprite = Sprite(name + "IconOn");
+            s.OffIconSprite = Sprite(name + "IconOff");
+            return s;
+        }
+
         static T Slide<T>(Transform parent, string name) where T : SlideSettings
         {
-            GameObject go = Ui(name, parent);
-            Add<Image>(go);
-            T s = Add<T>(go);
-            Add<Button>(go).onClick.AddPersistentListener(s.ChangeSettings);
-            Label(go.transform, "Label", name.ToUpper());
-            s.Handle = Img(go.transform, "Handle").rectTransform;
+            T s = Setting<T>(parent, name);
+            s.Handle = Img(s.transform, "Handle").rectTransform;
             s.OnPosition = new Vector3(40, 0);
             s.OffPosition = new Vector3(-40, 0);
-            s.ColorBarImage = Img(go.transform, "Bar");
-            s.OnBarSprite = Sprite("BarOn");
-            s.OffBarSprite = Sprite("BarOff");
             return s;
         }
 
