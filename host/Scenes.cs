@@ -386,7 +386,7 @@ namespace Host
             GameObject player = Go("Player");
             player.tag = "Player";
             player.layer = husky;
-            Add<Rigidbody>(player).useGravity = false;
+            Add<Rigidbody>(player);
             Box(player, new Vector3(0.6f, 1f, 1.2f));
             Add<Animator>(player);
             Sound(player, "headstart");
@@ -575,7 +575,7 @@ namespace Host
             piece.Puppy = new[] { Engine.MakePrefab(puppy) };
 
             GameObject ghost = Go("Ghost");
-            Add<Rigidbody>(ghost).useGravity = false;
+            Add<Rigidbody>(ghost);
             SphereCollider sphere = Add<SphereCollider>(ghost);
             sphere.isTrigger = true;
             Sound(ghost, "ghost");

@@ -60,13 +60,6 @@ public static class LeanTween
         return d;
     }
 
-    public static LTDescr move(GameObject gameObject, Vector3 to, float time)
-    {
-        Transform tr = gameObject.transform;
-        Vector3? from = null;
-        return Add(gameObject, time, t => { from = from ?? tr.position; tr.position = Vector3.LerpUnclamped(from.Value, to, t); });
-    }
-
     public static LTDescr move(RectTransform rectTransform, Vector3 to, float time)
     {
         Vector2? from = null;

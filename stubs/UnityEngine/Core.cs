@@ -313,8 +313,6 @@ namespace UnityEngine
                 Engine.EnabledChanged(this);
             }
         }
-
-        public bool isActiveAndEnabled { get { return _enabled && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -339,11 +337,6 @@ namespace UnityEngine
             Engine.CancelInvoke(this, methodName);
         }
 
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.IsInvoking(this, methodName);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Engine.StartCoroutine(this, routine);
@@ -357,11 +350,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName)
         {
             Engine.StopCoroutines(this, methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this, null);
         }
     }
 
@@ -439,13 +427,6 @@ namespace UnityEngine
             Engine.ActiveChanged(go, before);
         }
 
-        public void SetAsLastSibling()
-        {
-            if (_parent == null) return;
-            _parent.children.Remove(this);
-            _parent.children.Add(this);
-        }
-
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
         public Quaternion localRotation { get { return lr; } set { lr = value; } }
         public Vector3 localScale { get { return ls; } set { ls = value; } }
@@ -473,12 +454,6 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return lr.eulerAngles; }
-            set { lr = Quaternion.Euler(value); }
-        }
-
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
@@ -498,11 +473,6 @@ namespace UnityEngine
         public void Translate(Vector3 translation)
         {
             position += rotation * translation;
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            lr = lr * Quaternion.Euler(eulers);
         }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)

@@ -370,11 +370,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.owner == owner && i.method == method);
-        }
-
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (!owner.go.activeInHierarchy)
@@ -480,15 +475,13 @@ namespace UnityEngine
 
     public class YieldInstruction { }
 
-    public class CustomYieldInstruction : YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+        public sealed class WaitForSeconds : YieldInstruction
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
+    public sealed class WaitForSecondsRealtime : YieldInstruction
     {
         internal float seconds;
         public WaitForSecondsRealtime(float time) { seconds = time; }

@@ -24,11 +24,6 @@ namespace UnityEngine
         {
             return Array.IndexOf(names, layerName);
         }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            return layerNames.Aggregate(0, (m, n) => m | 1 << NameToLayer(n));
-        }
     }
 
     public class Collider : Component
@@ -96,7 +91,6 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool isKinematic;
-        public bool useGravity = true;
 
         public Quaternion rotation
         {

@@ -224,7 +224,6 @@ namespace UnityEngine
         }
 
         public void Pause() { paused = true; }
-        public void Stop() { startedAt = -1; }
 
         public void PlayOneShot(AudioClip oneShot)
         {

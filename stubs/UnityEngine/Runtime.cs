@@ -18,11 +18,8 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static int frameCount { get; private set; }
         public static float fixedDeltaTime = 0.02f;
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : _deltaTime; } }
-        public static float unscaledDeltaTime { get { return frameLength; } }
 
         /// <summary>Stand-in: the length of one frame, from Application.targetFrameRate (30 unset).</summary>
         public static float frameLength
@@ -35,13 +32,11 @@ namespace UnityEngine
             _deltaTime = frameLength * timeScale;
             time += _deltaTime;
             unscaledTime += frameLength;
-            frameCount++;
         }
 
         internal static void Reset()
         {
             time = unscaledTime = fixedAccumulator = 0;
-            frameCount = 0;
             timeScale = 1;
         }
     }
@@ -105,7 +100,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         static readonly bool[] mouseHeld = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
 
         /// <summary>Settable here: the host and the tests move the pointer.</summary>
@@ -117,7 +112,6 @@ namespace UnityEngine
         public static int touchCount { get { return touches.Length; } }
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButton(int button) { return mouseHeld[button]; }
         public static bool GetMouseButtonDown(int button) { return mouseDown[button]; }
         public static bool GetMouseButtonUp(int button) { return mouseUp[button]; }
@@ -126,7 +120,7 @@ namespace UnityEngine
         public static void SetKey(KeyCode key, bool pressed)
         {
             if (pressed && held.Add(key)) down.Add(key);
-            if (!pressed && held.Remove(key)) up.Add(key);
+            if (!pressed) held.Remove(key);
         }
 
         /// <summary>Stand-in: presses or releases a mouse button before the next frame.</summary>
@@ -140,7 +134,6 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             down.Clear();
-            up.Clear();
             for (int i = 0; i < 3; i++) mouseDown[i] = mouseUp[i] = false;
         }
 
@@ -160,7 +153,6 @@ namespace UnityEngine
         public static Action<string> Output = Console.WriteLine;
 
         public static void Log(object message) { Output(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Output("Warning: " + message); }
         public static void LogError(object message) { Output("Error: " + message); }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
     }
