@@ -47,6 +47,7 @@ namespace Game.Tests
             var blocks = first.GetComponentsInChildren<Obstacle>();
             Assert.Equal(47, blocks.Length);
             Assert.True(blocks.All(b => b.transform.position.z > first.transform.position.z + 12));
+            Assert.True(blocks.Select(b => b.transform.eulerAngles.y).Distinct().Count() > 1);
             Game.Do("click Tutorial", "click HeadStart", "wait 1");
             Assert.Contains(first.GetComponentsInChildren<MeshRenderer>(), r => r.name.StartsWith("GroupOf"));
             PathPiece second = Pieces.First(p => p != first);
