@@ -120,8 +120,13 @@ namespace Host
         static GameObject Named(string name)
         {
             var all = Visible().ToList();
+            Func<Text, bool> says = t => string.Equals(t.text, name, StringComparison.OrdinalIgnoreCase);
+            var buttons = all.Where(g => g.GetComponent<Button>() != null).ToList();
+            // By name, by label, then the button of the row that shows the name.
             return all.FirstOrDefault(g => g.name == name)
-                ?? all.FirstOrDefault(g => g.GetComponent<Button>() != null && string.Equals(LabelOf(g), name, StringComparison.OrdinalIgnoreCase));
+                ?? buttons.FirstOrDefault(g => string.Equals(LabelOf(g), name, StringComparison.OrdinalIgnoreCase))
+                ?? buttons.FirstOrDefault(g => g.transform.parent != null && g.transform.parent.Cast<Transform>()
+                    .Select(t => t.GetComponent<Text>()).Any(t => t != null && says(t)));
         }
 
         static void Click(string name)

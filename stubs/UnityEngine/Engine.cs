@@ -435,13 +435,18 @@ namespace UnityEngine
             return SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Behaviour>()).ToList();
         }
 
+        /// <summary>Objects made in a Start get theirs too, before the physics step.</summary>
         static void RunStarts()
         {
-            foreach (Behaviour b in Behaviours())
+            for (bool more = true; more; )
             {
-                if (b.started || !b.awoken || !b.enabled || !Live(b)) continue;
-                b.started = true;
-                Send(b, "Start");
+                more = false;
+                foreach (Behaviour b in Behaviours())
+                {
+                    if (b.started || !b.awoken || !b.enabled || !Live(b)) continue;
+                    b.started = more = true;
+                    Send(b, "Start");
+                }
             }
         }
 
