@@ -25,7 +25,6 @@ public class SpecialAbility : MonoBehaviour
     {
         Background.sprite = Resources.Load<Sprite>("Husky/" + huskyName + "/specialBack");
         Fill.sprite = Resources.Load<Sprite>("Husky/" + huskyName + "/specialFill");
-        Fill.fillAmount = IsPassive ? 1 : 0;
     }
 
     public void SetReload(AbilityReload reload)
