@@ -115,11 +115,6 @@ namespace UnityEngine
             return m;
         }
 
-        internal static bool HasMessage(Component c, string name)
-        {
-            return Find(c.GetType(), name, 0) != null;
-        }
-
         internal static object Send(Component c, string name, params object[] args)
         {
             MethodInfo m = Find(c.GetType(), name, args.Length);
