@@ -54,13 +54,13 @@ namespace Host
             {
                 switch (words[0])
                 {
-                    case "wait": Engine.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
-                    case "click": Click(string.Join(" ", words.Skip(1))); break;
+                    case "wait": Engine.Run(Seconds(words[1])); break;
+                    case "click": Click(arg); break;
                     case "key": Key(Parse(words[1]), 0); break;
-                    case "hold": Key(Parse(words[1]), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); break;
+                    case "hold": Key(Parse(words[1]), Seconds(words[2])); break;
                     case "swipe": Swipe(words[1]); break;
-                    case "touch": Touch(words[1], float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); break;
-                    case "share": AppAdvisory.SharingSystem.VSSHARE.Share(ShareType.Native); Engine.Frame(); break;
+                    case "touch": Touch(words[1], Seconds(words[2])); break;
+                    case "share": Share(); break;
                     case "pause": Focus(false); break;
                     case "resume": Focus(true); break;
                     case "screen": Console.WriteLine(Screen()); break;
@@ -73,6 +73,18 @@ namespace Host
                 Console.WriteLine("Cannot run '" + line.Trim() + "': " + e.Message);
             }
             return true;
+        }
+
+        static float Seconds(string s)
+        {
+            return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        static void Share()
+        {
+            if (AppAdvisory.SharingSystem.VSSHARE.self == null) Console.WriteLine("Nothing to share here");
+            else AppAdvisory.SharingSystem.VSSHARE.Share(ShareType.Native);
+            Engine.Frame();
         }
 
         static KeyCode Parse(string key)
