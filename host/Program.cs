@@ -18,10 +18,11 @@ namespace Host
         {
             string prefs = "game.prefs";
             int seed = Environment.TickCount;
-            for (int i = 0; i + 1 < args.Length; i += 2)
+            for (int i = 0; i < args.Length; i++)
             {
-                if (args[i] == "--prefs") prefs = args[i + 1];
-                else if (args[i] == "--seed") seed = int.Parse(args[i + 1]);
+                if (args[i] == "--prefs" && i + 1 < args.Length) prefs = args[++i];
+                else if (args[i] == "--seed" && i + 1 < args.Length) seed = int.Parse(args[++i]);
+                else if (args[i] == "--mobile") Application.isMobilePlatform = true;
             }
             Start(seed, prefs);
             string line;
@@ -38,6 +39,8 @@ namespace Host
             PlayerPrefs.UseFile(prefsFile);
             Scenes.Register();
             SceneManager.LoadScene(Scenes.First);
+            // The first frame builds the scene; the second runs its Starts, before anything is seen.
+            Engine.Frame();
             Engine.Frame();
         }
 
@@ -64,7 +67,7 @@ namespace Host
                     case "pause": Focus(false); break;
                     case "resume": Focus(true); break;
                     case "screen": Console.WriteLine(Screen()); break;
-                    case "quit": PlayerPrefs.Save(); return false;
+                    case "quit": Engine.Quit(); return false;
                     default: Console.WriteLine("Unknown command: " + words[0]); break;
                 }
             }
@@ -82,7 +85,8 @@ namespace Host
 
         static void Share()
         {
-            if (AppAdvisory.SharingSystem.VSSHARE.self == null) Console.WriteLine("Nothing to share here");
+            var share = AppAdvisory.SharingSystem.VSSHARE.self;
+            if (share == null || share.state != ButtonShareState.isShareWindows) Console.WriteLine("Nothing to share here: no share window is open");
             else AppAdvisory.SharingSystem.VSSHARE.Share(ShareType.Native);
             Engine.Frame();
         }
@@ -107,11 +111,31 @@ namespace Host
             Vector2 d = direction == "left" ? new Vector2(-300, 0) : direction == "right" ? new Vector2(300, 0)
                 : direction == "up" ? new Vector2(0, 300) : direction == "down" ? new Vector2(0, -300)
                 : throw new ArgumentException("swipe left, right, up or down");
-            Input.mousePosition = Middle;
+            Press(Middle, Middle + d, 0);
+        }
+
+        /// <summary>A press that moves from one point to another and stays there for that long, then
+        /// lifts: a finger on a phone (--mobile), else the mouse.</summary>
+        static void Press(Vector2 from, Vector2 to, float seconds)
+        {
+            if (Application.isMobilePlatform)
+            {
+                Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = from, rawPosition = from } };
+                Engine.Frame();
+                Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = to, rawPosition = to } };
+                Engine.Frame();
+                Engine.Run(seconds);
+                Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = to, rawPosition = to } };
+                Engine.Frame();
+                Input.touches = new Touch[0];
+                return;
+            }
+            Input.mousePosition = from;
             Input.SetMouseButton(0, true);
             Engine.Frame();
-            Input.mousePosition = Middle + d;
+            Input.mousePosition = to;
             Engine.Frame();
+            Engine.Run(seconds);
             Input.SetMouseButton(0, false);
             Engine.Frame();
         }
@@ -149,28 +173,30 @@ namespace Host
             if (b != null && !b.interactable) Console.WriteLine(name + " can't be pressed now");
             else if (b != null) b.onClick.Invoke();
             else if (handlers.Length > 0)
-                foreach (var h in handlers) h.OnPointerClick(new PointerEventData(null) { position = Middle });
+                foreach (var h in handlers) Engine.Listen(new Action<PointerEventData>(h.OnPointerClick), new PointerEventData(null) { position = Middle });
             else Console.WriteLine("Nothing to click named " + name);
             Engine.Frame();
         }
 
+        /// <summary>A press held on the on-screen control NAME, or on the left or right half of the
+        /// screen.</summary>
         static void Touch(string name, float seconds)
         {
-            GameObject g = Named(name);
-            if (g == null || g.GetComponent<IPointerEnterHandler>() == null)
+            bool half = name == "left" || name == "right";
+            GameObject g = half ? null : Named(name);
+            if (!half && (g == null || g.GetComponent<IPointerEnterHandler>() == null))
             {
                 Console.WriteLine("Nothing to touch named " + name);
                 return;
             }
-            // The finger is on the control, so the press is where the control is.
-            Vector2 at = Middle + (Vector2)g.transform.position;
+            // On a control, the press is where the control is.
+            Vector2 at = half ? new Vector2(name == "left" ? 270 : 810, Middle.y) : Middle + (Vector2)g.transform.position;
             var data = new PointerEventData(null) { position = at };
-            foreach (var h in g.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(data);
-            Input.mousePosition = at;
-            Input.SetMouseButton(0, true);
-            Engine.Run(seconds);
-            Input.SetMouseButton(0, false);
-            foreach (var h in g.GetComponents<IPointerExitHandler>()) h.OnPointerExit(data);
+            if (g != null)
+                foreach (var h in g.GetComponents<IPointerEnterHandler>()) Engine.Listen(new Action<PointerEventData>(h.OnPointerEnter), data);
+            Press(at, at, seconds);
+            if (g != null)
+                foreach (var h in g.GetComponents<IPointerExitHandler>()) Engine.Listen(new Action<PointerEventData>(h.OnPointerExit), data);
             Engine.Frame();
         }
 

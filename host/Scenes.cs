@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Assets;
 using Assets.Scripts;
 using Assets.Scripts.Effectors;
@@ -145,12 +146,12 @@ namespace Host
             GameObject go = Ui("BonesMenuPanel", parent, active);
             BonesMenuPanel panel = Add<BonesMenuPanel>(go);
             Label(go.transform, "Title", "BONES STORE");
-            panel.UpgradesPanel = Add<UpgradesPanel>(Ui("UpgradesPanel", go.transform));
-            panel.UpgradesPanel.UpgradePrefab = UpgradePrefab();
-            panel.UpgradesPanel.ContentRef = Ui("Content", panel.UpgradesPanel.transform).GetComponent<RectTransform>();
-            panel.AdditionsPanel = Add<AdditionsPanel>(Ui("AdditionsPanel", go.transform));
-            panel.AdditionsPanel.AdditionPrefab = AdditionPrefab();
-            panel.AdditionsPanel.ContentRef = Ui("Content", panel.AdditionsPanel.transform).GetComponent<RectTransform>();
+            UpgradesPanel upgrades = Add<UpgradesPanel>(Ui("UpgradesPanel", go.transform));
+            upgrades.UpgradePrefab = UpgradePrefab();
+            upgrades.ContentRef = Ui("Content", upgrades.transform).GetComponent<RectTransform>();
+            AdditionsPanel additions = Add<AdditionsPanel>(Ui("AdditionsPanel", go.transform));
+            additions.AdditionPrefab = AdditionPrefab();
+            additions.ContentRef = Ui("Content", additions.transform).GetComponent<RectTransform>();
             return panel;
         }
 
@@ -196,7 +197,9 @@ namespace Host
             Add<Initializer>(Go("Initializer"));
             Music();
             GameObject clicks = Go("ButtonClickPlayer");
-            Add<AudioSource>(clicks).playOnAwake = false;
+            AudioSource click = Add<AudioSource>(clicks);
+            click.playOnAwake = false;
+            click.clip = Clip("click");
             Add<ButtonClickPlayer>(clicks);
             Add<FBManager>(Go("FBManager"));
             Add<ScoreManager>(Go("ScoreManager"));
@@ -268,13 +271,14 @@ namespace Host
 
             Ranking(panels);
 
-            Btn(canvas, "Back", "BACK", () => manager.GoBack());
+            // Each panel but the main one has somewhere to go back to.
+            foreach (Transform panel in panels.Cast<Transform>().Skip(1).ToList()) Btn(panel, "Back", "BACK", () => manager.GoBack());
         }
 
         static void Shop(Transform panels)
         {
             GameObject go = Ui("ShopMenuPanel", panels, false);
-            ShopMenuPanel shop = Add<ShopMenuPanel>(go);
+            Add<ShopMenuPanel>(go);
             Add<SwipeDetection>(go);
             ToggleGroupManager tabs = Add<ToggleGroupManager>(Ui("Tabs", go.transform));
             tabs.huskyButton = Btn(tabs.transform, "HuskiesTab", "HUSKIES");
@@ -314,8 +318,6 @@ namespace Host
 
             tabs.huskyPanel = huskiesGo;
             tabs.scarfPanel = scarvesGo;
-            shop.ContentReference = huskies.ContentRef;
-            shop.ItemPrefab = huskies.HuskyPrefab;
         }
 
         static void Options(Transform panels)
@@ -376,7 +378,10 @@ namespace Host
             int husky = LayerMask.NameToLayer("Husky"), blocks = LayerMask.NameToLayer("Blocks");
             // The project's physics settings: the immortal husky passes through the blocks.
             Physics.IgnoreLayerCollision(LayerMask.NameToLayer("Immortal"), blocks);
+            // The scene's own lighting.
+            RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f);
             Music();
+            Add<FBManager>(Go("FBManager"));
             Add<AdManager>(Go("AdManager"));
             Add<AppAdvisory.SharingSystem.VSSHARE>(Go("VSSHARE"));
 
@@ -663,7 +668,7 @@ namespace Host
             Btn(endGo.transform, "Restart", "RESTART", end.RestartClicked);
             manager.BonesButton = Btn(endGo.transform, "BonesStore", "BONES STORE", manager.SwitchToBonesStore);
             Btn(endGo.transform, "About", "ABOUT", manager.SwitchToAbout);
-            end.ShareButton = Btn(endGo.transform, "Share", "SHARE");
+            end.ShareButton = Btn(endGo.transform, "Share", "SHARE", AppAdvisory.SharingSystem.VSSHARE.DOOpenShareWindow);
             end.ShareRewardTextMobile = Img(endGo.transform, "ShareRewardMobile");
             end.ShareRewardTextTablet = Img(endGo.transform, "ShareRewardTablet");
             end.ShareWithReward = Sprite("ShareWithReward");

@@ -182,6 +182,21 @@ public class EndInGamePanel : InGamePanel {
 
 	private void RecreateRankInv()
 	{
+		if (savInvitation == null)
+		{
+			savInvitation = Instantiate(RankInvitationPrefab, bestSaviorsParent).GetComponent<Image>();
+		}
+		else
+		{
+			// Reattaching the row makes it the last child, after the leaderboard rows just loaded.
+			savInvitation.transform.SetParent(null);
+			savInvitation.transform.SetParent(bestSaviorsParent);
+		}
+
+		var button = savInvitation.GetComponent<Button>();
+		// Clearing the listeners first leaves exactly one FacebookInvite handler on the button.
+		button.onClick.RemoveAllListeners();
+		button.onClick.AddListener(FacebookInvite);
 	}
 
 	private IEnumerator LoadGameAsync()

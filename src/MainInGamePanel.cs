@@ -148,8 +148,8 @@ public class MainInGamePanel : InGamePanel {
 	}
 
 	/// <summary>
-	/// This and OnApplicationFocus can both fire for one switch. The paused guard in Pause and
-	/// DoUnpause absorbs the duplicate.
+	/// This and OnApplicationFocus can both fire for one switch. The guards in Pause and Unpause
+	/// absorb the duplicate.
 	/// </summary>
 	void OnApplicationPause(bool p)
 	{
@@ -175,10 +175,13 @@ public class MainInGamePanel : InGamePanel {
 		}
 	}
 	/// <summary>
-	/// Only starts the countdown; time and audio resume in DoUnpause when it ends. DoUnpause
-	/// ignores the call when not paused.
+	/// Only starts the countdown, once and only from a pause; time and audio resume in DoUnpause
+	/// when it ends.
 	/// </summary>
 	public void Unpause(){
+		if (!paused || countDownActive) {
+			return;
+		}
 		StartCountDown ();
 		pauseMenu.SetActive (false);
 		SceneSingleton<MusicPlayer>.Instance.PlayButtonClick ();

@@ -16,12 +16,13 @@ public class RunAudioManager : MonoBehaviour
 
     /// <summary>
     /// Sources come and go with the trail pieces, so they are gathered again for each new piece.
-    /// The music and its sound effects are left to MusicPlayer.
+    /// The music and its sound effects are left to MusicPlayer, the buttons' clicks, kept across
+    /// scenes, to ButtonClickPlayer.
     /// </summary>
     public void ReloadSources()
     {
         _sources = FindObjectsOfType<AudioSource>()
-            .Where(s => s.GetComponentInParent<MusicPlayer>() == null).ToArray();
+            .Where(s => s.GetComponentInParent<MusicPlayer>() == null && s.GetComponent<ButtonClickPlayer>() == null).ToArray();
     }
 
     public void MuteAll()

@@ -17,8 +17,7 @@ public class ToggleGroupManager : MonoBehaviour {
     private Vector2 inactivePosition;
 
     /// <summary>
-    /// Tracks which tab a swipe toggles from. Button clicks do not update it, so a swipe after a
-    /// click can reselect the tab already shown.
+    /// Tracks which tab a swipe toggles from; the tab buttons' clicks update it too.
     /// </summary>
     private bool firstActive = true;
 	// Use this for initialization
@@ -43,6 +42,7 @@ public class ToggleGroupManager : MonoBehaviour {
 
         huskyButton.interactable = false;
         scarfButton.interactable = true;
+        firstActive = true;
     }
 
     private void ScarfClicked()
@@ -52,13 +52,13 @@ public class ToggleGroupManager : MonoBehaviour {
 
         huskyButton.interactable = true;
         scarfButton.interactable = false;
+        firstActive = false;
     }
 
     void SwitchPositions()
     {
         SceneSingleton<MusicPlayer>.Instance.PlayButtonClick();
         if(firstActive) ScarfClicked(); else HuskyClicked();
-        firstActive = !firstActive;
     }
 
 

@@ -8,9 +8,6 @@ namespace Assets
     /// </summary>
     public class BonesMenuPanel : MenuPanel, IGoalEmitter
     {
-        public UpgradesPanel UpgradesPanel;
-        public AdditionsPanel AdditionsPanel;
-
         public event System.Action<int> Emitted;
 
         protected override void Start()

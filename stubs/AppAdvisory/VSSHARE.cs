@@ -1,5 +1,6 @@
-// Stand-in for the share asset: DOTakeScreenShot raises OnScreenshotTaken with a blank texture; Share
-// (a stand-in call) picks a target in the share window and raises OnShared; the DO calls move `state`.
+// Stand-in for the share asset: DOTakeScreenShot raises OnScreenshotTaken with a blank texture;
+// DOOpenShareWindow (the SHARE button's call here) opens the share window; Share (a stand-in call) picks
+// a target in it, which closes it, and raises OnShared; the DO calls move `state`.
 using System;
 using UnityEngine;
 
@@ -50,10 +51,17 @@ namespace AppAdvisory.SharingSystem
             self.state = ButtonShareState.isIcon;
         }
 
+        /// <summary>Stand-in: the SHARE button opens the share window.</summary>
+        public static void DOOpenShareWindow()
+        {
+            self.state = ButtonShareState.isShareWindows;
+            Debug.Log("Share window open");
+        }
+
         /// <summary>Stand-in: the player picks a share target in the share window.</summary>
         public static void Share(ShareType type)
         {
-            self.state = ButtonShareState.isShareWindows;
+            self.state = ButtonShareState.isIcon;
             Debug.Log("Shared to " + type);
             if (OnShared != null) OnShared();
         }

@@ -1,5 +1,6 @@
-// Stand-in for the Facebook service: a stand-in user signs in at once, scores and the leaderboard
-// are kept in memory, and the invite dialog is sent as soon as it is shown. No network.
+// Stand-in for the Facebook service: one per scene, so a scene's handlers go with it; a stand-in user
+// signs in at once, and the login and the scores are kept in memory for the whole game, as the SDK keeps
+// them; the invite dialog is sent as soon as it is shown. No network.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,13 +8,14 @@ using UnityEngine;
 
 namespace TELSALIA
 {
-    public class FBManager : GameSingleton<FBManager>
+    public class FBManager : SceneSingleton<FBManager>
     {
         public static string FBID;
 
         static readonly Dictionary<string, int> scores = new Dictionary<string, int>();
+        static bool loggedIn;
 
-        public bool IsLoggedIn { get; private set; }
+        public bool IsLoggedIn { get { return loggedIn; } }
 
         public event Action LoggedIn;
         public event Action<bool> ScorePosted;
@@ -23,7 +25,7 @@ namespace TELSALIA
 
         public void InitNLogin()
         {
-            IsLoggedIn = true;
+            loggedIn = true;
             FBID = "stand-in-user";
             Debug.Log("Facebook: logged in as " + FBID);
             if (LoggedIn != null) LoggedIn();
@@ -31,7 +33,7 @@ namespace TELSALIA
 
         public void LogoutFB()
         {
-            IsLoggedIn = false;
+            loggedIn = false;
             Debug.Log("Facebook: logged out");
         }
 
@@ -88,9 +90,11 @@ namespace TELSALIA
             if (Invited != null) Invited();
         }
 
-        /// <summary>Stand-in: forgets the scores kept for this process.</summary>
-        public static void ForgetScores()
+        /// <summary>Stand-in: forgets the login and the scores kept for this process.</summary>
+        public static void ForgetSession()
         {
+            loggedIn = false;
+            FBID = null;
             scores.Clear();
         }
     }

@@ -125,10 +125,6 @@ namespace UnityEngine
         public int layer;
         public bool isStatic;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -262,11 +258,7 @@ namespace UnityEngine
     public enum PrimitiveType
     {
         Sphere,
-        Capsule,
-        Cylinder,
-        Cube,
-        Plane,
-        Quad
+        Cube
     }
 
     public class Component : Object
@@ -282,16 +274,9 @@ namespace UnityEngine
             set { go.name = value; }
         }
 
-        public string tag
-        {
-            get { return go.tag; }
-            set { go.tag = value; }
-        }
-
         public bool CompareTag(string t) { return go.CompareTag(t); }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
         public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
@@ -325,11 +310,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Engine.AddInvoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            Engine.CancelInvoke(this, null);
         }
 
         public void CancelInvoke(string methodName)
@@ -428,7 +408,6 @@ namespace UnityEngine
         }
 
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
-        public Quaternion localRotation { get { return lr; } set { lr = value; } }
         public Vector3 localScale { get { return ls; } set { ls = value; } }
 
         public Vector3 lossyScale
@@ -456,7 +435,6 @@ namespace UnityEngine
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {

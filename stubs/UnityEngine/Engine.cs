@@ -125,10 +125,23 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Errors.Add(e.InnerException);
-                Debug.LogError(e.InnerException.GetType().Name + " in " + c.GetType().Name + "." + name + ": " + e.InnerException.Message);
+                Log(e.InnerException, c.GetType().Name + "." + name);
                 return null;
             }
+        }
+
+        /// <summary>Runs an event's listener (a button's onClick, a pointer handler): an exception
+        /// it throws is logged, and the game goes on.</summary>
+        public static void Listen(Delegate listener, params object[] args)
+        {
+            try { listener.DynamicInvoke(args); }
+            catch (TargetInvocationException e) { Log(e.InnerException, listener.Method.DeclaringType.Name + "." + listener.Method.Name); }
+        }
+
+        internal static void Log(Exception e, string where)
+        {
+            Errors.Add(e);
+            Debug.LogError(e.GetType().Name + " in " + where + ": " + e.Message);
         }
 
         /// <summary>Sends a message to every live, enabled behaviour on the object, as Unity's
@@ -465,6 +478,15 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Quitting: OnApplicationQuit, then every object is destroyed (OnDisable,
+        /// OnDestroy), then the prefs are saved.</summary>
+        public static void Quit()
+        {
+            foreach (GameObject g in SceneObjects().ToList()) SendToObject(g, "OnApplicationQuit");
+            foreach (GameObject g in SceneObjects().Where(g => g.transform.parent == null).ToList()) DestroyNow(g);
+            PlayerPrefs.Save();
+        }
+
         /// <summary>The scene change: every object not kept is destroyed.</summary>
         internal static void DestroyScene()
         {
@@ -525,8 +547,7 @@ namespace UnityEngine
                 try { more = stack.Peek().MoveNext(); }
                 catch (Exception e)
                 {
-                    Engine.Errors.Add(e);
-                    Debug.LogError(e.GetType().Name + " in coroutine " + method + ": " + e.Message);
+                    Engine.Log(e, "coroutine " + method);
                     done = true;
                     return;
                 }

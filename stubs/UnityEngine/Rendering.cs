@@ -48,7 +48,6 @@ namespace UnityEngine
 
     public enum MotionVectorGenerationMode
     {
-        Camera,
         Object,
         ForceNoMotion
     }
@@ -106,18 +105,11 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Color color = Color.white;
-        public Sprite sprite;
     }
 
     public class MeshFilter : Component
     {
         public Mesh sharedMesh = new Mesh { vertexCount = 24 };
-
-        public Mesh mesh
-        {
-            get { return sharedMesh; }
-            set { sharedMesh = value; }
-        }
     }
 
     public class Light : Behaviour
@@ -147,12 +139,6 @@ namespace UnityEngine
 
         public void SetTrigger(string name) { Triggers.Add(name); }
         public void SetBool(string name, bool value) { bools[name] = value; }
-
-        public bool GetBool(string name)
-        {
-            bool v;
-            return bools.TryGetValue(name, out v) && v;
-        }
     }
 
     public class ParticleSystem : Component
@@ -237,9 +223,7 @@ namespace UnityEngine.Rendering
     public enum ShadowCastingMode
     {
         Off,
-        On,
-        TwoSided,
-        ShadowsOnly
+        On
     }
 
     public enum LightProbeUsage
@@ -256,11 +240,7 @@ namespace UnityEngine.Rendering
 
     public enum LightShadowResolution
     {
-        FromQualitySettings = -1,
-        Low,
-        Medium,
-        High,
-        VeryHigh
+        High
     }
 }
 
@@ -270,15 +250,12 @@ namespace UnityEngine.Video
 
     public enum VideoSource
     {
-        VideoClip,
-        Url
+        VideoClip
     }
 
     public enum VideoAudioOutputMode
     {
-        None,
-        AudioSource,
-        Direct
+        AudioSource
     }
 
     /// <summary>Prepared at once; plays nothing.</summary>

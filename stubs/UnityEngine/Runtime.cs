@@ -44,7 +44,6 @@ namespace UnityEngine
     public enum NetworkReachability
     {
         NotReachable,
-        ReachableViaCarrierDataNetwork,
         ReachableViaLocalAreaNetwork
     }
 
@@ -75,24 +74,19 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow
+        Return = 13, Escape = 27, Space = 32, A = 97, D = 100, RightArrow = 275, LeftArrow = 276
     }
 
     public enum TouchPhase
     {
         Began,
         Moved,
-        Stationary,
         Ended,
         Canceled
     }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 rawPosition;
         public TouchPhase phase;
@@ -288,8 +282,7 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single,
-        Additive
+        Single
     }
 
     public struct Scene
@@ -303,6 +296,11 @@ namespace UnityEngine.SceneManagement
         static string pending;
         static AsyncOperation pendingOp;
         static Scene active;
+        static float readyAt;
+
+        /// <summary>Stand-in: an async load takes this long in real time, so it never completes in
+        /// the frame that asks for it.</summary>
+        const float AsyncLoadSeconds = 0.1f;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityAction<Scene> sceneUnloaded;
@@ -315,9 +313,11 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() { return active; }
 
+        /// <summary>Loads at the end of this frame.</summary>
         public static void LoadScene(string name)
         {
             LoadSceneAsync(name);
+            readyAt = 0;
         }
 
         public static AsyncOperation LoadSceneAsync(string name)
@@ -328,13 +328,14 @@ namespace UnityEngine.SceneManagement
                 return new AsyncOperation();
             }
             pending = name;
+            readyAt = Time.unscaledTime + AsyncLoadSeconds;
             pendingOp = new AsyncOperation();
             return pendingOp;
         }
 
         internal static void LoadPending()
         {
-            if (pending == null || !pendingOp.allowSceneActivation) return;
+            if (pending == null || !pendingOp.allowSceneActivation || Time.unscaledTime < readyAt - 1e-5f) return;
             string name = pending;
             AsyncOperation op = pendingOp;
             pending = null;
@@ -350,6 +351,7 @@ namespace UnityEngine.SceneManagement
         {
             scenes.Clear();
             pending = null;
+            readyAt = 0;
             active = new Scene();
             sceneLoaded = null;
             sceneUnloaded = null;
@@ -357,12 +359,7 @@ namespace UnityEngine.SceneManagement
     }
 }
 
-namespace UnityEngine.SocialPlatforms
-{
-    public interface ISocialPlatform { }
-}
+// Namespaces the scripts name, with nothing in them that they use.
+namespace UnityEngine.SocialPlatforms { }
 
-namespace UnityEngine.Audio
-{
-    public class AudioMixer : Object { }
-}
+namespace UnityEngine.Audio { }

@@ -22,7 +22,6 @@ namespace UnityEngine.Events
         public void AddPersistentListener(UnityAction call) { persistent.Add(call); }
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
 
         internal UnityEvent CloneFor(Func<object, object> remap)
@@ -38,7 +37,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
-            foreach (UnityAction a in persistent.Concat(listeners).ToList()) a();
+            foreach (UnityAction a in persistent.Concat(listeners).ToList()) Engine.Listen(a);
         }
     }
 }

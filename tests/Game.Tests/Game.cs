@@ -50,8 +50,7 @@ namespace Game.Tests
             Difficulty.Counter = 0;
             InGamePanelManager.bonesIsUp = InGamePanelManager.aboutIsUp = false;
             SetStatic(typeof(Assets.Scripts.SceneActiveObjects.Puddle), "countColliding", 0);
-            TELSALIA.FBManager.FBID = null;
-            TELSALIA.FBManager.ForgetScores();
+            TELSALIA.FBManager.ForgetSession();
             var db = Firebase.Database.FirebaseDatabase.DefaultInstance;
             ((System.Collections.IDictionary)db.GetType().GetField("values", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(db)).Clear();
             Application.isMobilePlatform = false;
@@ -77,11 +76,6 @@ namespace Game.Tests
         {
             Start(seed, bones);
             Do("wait 0.5", "click Play", "wait 0.2", "click Tutorial");
-        }
-
-        public static T Find<T>() where T : Component
-        {
-            return Resources.FindObjectsOfTypeAll<T>().First(c => c.gameObject.activeInHierarchy);
         }
 
         public static GameObject Named(string name)

@@ -21,10 +21,12 @@ namespace Game.Tests
         {
             Game.Fresh();
             Host.Program.Start(7, null);
-            Text hint = Game.Named("Hint").GetComponent<Text>();
-            Engine.Frame();
-            Assert.NotEmpty(hint.text);
-            Assert.Equal(hint.text.ToUpperInvariant(), hint.text);
+            string hint = Game.Text("Hint");
+            Assert.NotEmpty(hint);
+            Assert.Equal(hint.ToUpperInvariant(), hint);
+            Game.Do("wait 0.05");
+            Assert.Equal("Loading", SceneManager.GetActiveScene().name);
+            Game.Do("wait 1");
             Assert.Equal("Menu", SceneManager.GetActiveScene().name);
         }
 
@@ -33,13 +35,16 @@ namespace Game.Tests
         {
             string prefs = Game.TempPrefs();
             Game.Start(bones: 1000, prefs: prefs);
-            Game.Do("click BonesButton", "wait 0.2", "click Buy");
-            var buys = Object.FindObjectsOfType<AdditionItem>().ToDictionary(a => a.Addition.Name, a => a.button);
-            buys["HEADSTART"].onClick.Invoke();
-            Game.Do("key Escape", "click Play", "click Pause", "click Menu", "wait 0.5");
-            Assert.Equal(6, PlayerDataController.Instance.Huskies.Count);
+            Game.Do("click BonesButton", "wait 0.2", "click Buy", "key Escape", "click Play", "click Pause", "click Menu", "wait 0.5");
+            var data = PlayerDataController.Instance;
+            Assert.Equal(6, data.Huskies.Count);
+            Assert.Equal(11, data.Scarves.Count);
+            Assert.Equal(2, data.Upgrades.Count);
+            Assert.Equal(3, data.Additions.Count);
             Assert.Equal(10, GoalManager.Instance.Goals.Count);
 
+            // Bought just before quitting in the menu.
+            Game.Do("click BonesButton", "click HEADSTART");
             Game.Restart(prefs);
             Game.Do("wait 0.5");
             Assert.Equal(1, PlayerDataController.Instance.Additions["HEADSTART"].Count);
@@ -64,6 +69,7 @@ namespace Game.Tests
             Assert.Equal("Art/BonesButtonColor", manager.BonesButtonImage.sprite.name);
             Game.Do("key Return");
             Assert.Equal(MenuPanelType.MainMenuPanel, manager.Current);
+            Assert.DoesNotContain("[Back]", Game.Screen());
             Game.Do("click Play");
             Assert.Equal("game2", SceneManager.GetActiveScene().name);
         }
@@ -89,7 +95,7 @@ namespace Game.Tests
         [Fact]
         public void J5_MusicLoopsAfterItsIntroAndTheSettingsSilenceIt()
         {
-            Game.Start();
+            Game.Start(bones: 1001);
             AudioSource music = Music.GetComponent<AudioSource>();
             Assert.Equal(Music._introClip, music.clip);
             Game.Do("wait 9");
@@ -102,9 +108,18 @@ namespace Game.Tests
             int played = Music.SfxPlayer.Played.Count;
             AudioSource clicks = Object.FindObjectOfType<ButtonClickPlayer>().GetComponent<AudioSource>();
             int clicked = clicks.Played.Count;
-            Game.Do("click Back", "click Shop", "click Buy");
+            // Buying a husky plays its sound (SoundInvoker) with Sounds on.
+            Game.Do("click Back", "click Shop", "click SLOWMO", "click Buy");
+            Assert.True(PlayerDataController.Instance.Huskies[1].IsUnlocked);
             Assert.Equal(played, Music.SfxPlayer.Played.Count);
             Assert.Equal(clicked, clicks.Played.Count);
+
+            Game.Do("key Escape", "click Options", "click Sound", "key Escape", "click Play", "wait 0.2", "click Tutorial",
+                "click Pause", "click Menu", "wait 0.5");
+            played = Music.SfxPlayer.Played.Count;
+            Game.Do("click Shop");
+            Assert.Equal(Music.buttonClick, Music.SfxPlayer.Played.Skip(played).Single());
+            Assert.False(clicks.mute);
         }
 
         [Fact]
@@ -114,7 +129,11 @@ namespace Game.Tests
             Game.Start(prefs: prefs);
             var log = new System.Collections.Generic.List<string>();
             Debug.Output = log.Add;
-            Game.Do("click Options", "click Vibration", "click Screen", "click Sound", "click Music");
+            Game.Do("click Options", "wait 0.1");
+            // The defaults: all on but the social logins and the graphics (Low).
+            foreach (string on in new[] { "SOUND", "MUSIC", "VIBRATION", "SCREEN" }) Assert.Contains(on + " (on)", Game.Screen());
+            foreach (string off in new[] { "FACEBOOK", "GOOGLE PLAY", "GRAPHICS" }) Assert.Contains(off + " (off)", Game.Screen());
+            Game.Do("click Vibration", "click Screen", "click Sound", "click Music");
             Assert.Contains("(off)", Game.Screen().Split('\n').First(l => l.StartsWith("[Vibration]")));
             Game.Do("click Vibration", "click Sound");
             Assert.Contains("Vibrate 100 ms", log);
@@ -213,12 +232,14 @@ namespace Game.Tests
             Game.Do("click Shop", "click ScarvesTab", "wait 0.6");
             var scarves = Game.Named("ScarvesPanel").GetComponent<RectTransform>();
             Assert.Equal(0, scarves.anchoredPosition.x, 1);
+            Game.Do("swipe right", "wait 0.6");
+            Assert.Equal(1080, scarves.anchoredPosition.x, 1);
+            Game.Do("swipe left", "wait 0.6");
+            Assert.Equal(0, scarves.anchoredPosition.x, 1);
             Game.Do("click HuskiesTab", "wait 0.6");
             Assert.Equal(1080, scarves.anchoredPosition.x, 1);
             Game.Do("swipe left", "wait 0.6");
             Assert.Equal(0, scarves.anchoredPosition.x, 1);
-            Game.Do("swipe right", "wait 0.6");
-            Assert.Equal(1080, scarves.anchoredPosition.x, 1);
         }
 
         [Fact]
@@ -302,6 +323,13 @@ namespace Game.Tests
             Game.Do("click Back", "click Ranking");
             Assert.Equal(999, PlayerPrefs.GetInt("TopDistance"));
             Assert.Equal("999 m", Game.Text("PersonalRecord"));
+
+            // Logged in again after a run: the menu's handlers went with its scene.
+            Game.Do("click Back", "click Play", "wait 0.2", "click Tutorial", "click Pause", "click Menu", "wait 0.5",
+                "click Options", "click Facebook", "click Facebook", "click Back", "click Ranking");
+            Assert.True(FBManager.Instance.IsLoggedIn);
+            Assert.Single(Object.FindObjectsOfType<PlayerScoreRecord>());
+            Assert.Single(Object.FindObjectsOfType<Button>(), b => b.name.StartsWith("RankInvitation"));
         }
 
         [Fact]
@@ -322,6 +350,8 @@ namespace Game.Tests
 
             trees.Add(2000);
             Assert.True(trees.isUnlocked);
+            Assert.Equal(1, GoalManager.Instance.Goals[9].GetDone());
+            trees.Add(5000);
             Assert.Equal(1, GoalManager.Instance.Goals[9].GetDone());
             Game.Do("click Back", "click Goals", "click TAKE", "click TAKE", "click TAKE");
             Assert.Equal(800, PlayerDataController.Instance.Bones);

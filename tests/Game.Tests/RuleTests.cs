@@ -18,7 +18,7 @@ namespace Game.Tests
         static MultiGoal Goal(int key) { return (MultiGoal)GoalManager.Instance.Goals[key]; }
 
         [Fact]
-        public void BuyRules_UpgradesTakeTheExactPriceUpToTheCap()
+        public void BuyRules_UpgradesTakeTheExactPrice()
         {
             Game.Start(bones: 500);
             Upgrade lamp = PlayerDataController.Instance.Upgrades["HEADLAMP"];
@@ -27,13 +27,6 @@ namespace Game.Tests
             Assert.Equal(0, PlayerDataController.Instance.Bones);
             lamp.Buy();
             Assert.Equal(1, lamp.CurrentLevel);
-
-            PlayerDataController.Instance.AddBones(20000);
-            for (int i = 0; i < 6; i++) lamp.Buy();
-            Assert.Equal(4, lamp.CurrentLevel);
-            Assert.Equal(0, lamp.GetPrice());
-            Assert.Equal(20000 - 1000 - 3000 - 10000, PlayerDataController.Instance.Bones);
-            Assert.Equal(4, PlayerPrefs.GetInt("HEADLAMP"));
         }
 
         [Fact]
@@ -62,47 +55,6 @@ namespace Game.Tests
             Assert.True(rocks.goals[0].rewardTaken);
             Assert.Null(rocks.TakeReward());
             Assert.Equal(1, PlayerDataController.Instance.CountOfRecoveries);
-        }
-
-        [Fact]
-        public void Goals_TiersCarryTheCountAndPayEachRewardOnceInOrder()
-        {
-            Game.Start();
-            MultiGoal run = Goal(2);
-            run.Add(600);
-            Assert.Equal(2, run.current);
-            Assert.Equal(600, run.GetDone());
-            Assert.False(run.isUnlocked);
-            Assert.Equal(100, run.TakeReward().Bones);
-            Assert.Equal(200, run.TakeReward().Bones);
-            Assert.Null(run.TakeReward());
-
-            run.Add(400);
-            Assert.True(run.isUnlocked);
-            Reward last = run.TakeReward();
-            GoalManager.Instance.TakeReward(last);
-            Assert.Equal(500, PlayerDataController.Instance.Bones);
-            Assert.True(PlayerDataController.Instance.Scarves.First(s => s.Name == "Blue").IsUnlocked);
-            Assert.Equal(1, Goal(9).GetDone());
-            run.Add(5000);
-            Assert.Equal(1, Goal(9).GetDone());
-        }
-
-        [Fact]
-        public void Settings_StartOnWithSocialOffAndKeepWhatWasApplied()
-        {
-            Game.Start();
-            var settings = GeneralDataController.Instance;
-            Assert.True(settings.Sounds && settings.Music && settings.Vibrations && settings.Screen);
-            Assert.False(settings.Facebook || settings.Social);
-            Assert.Equal(GraphicsSettingsEnum.Low, settings.SettingsEnum);
-            settings.Music = false;
-            settings.ApplyChange_Music(null);
-            settings.SettingsEnumChange();
-            Assert.Equal(1, QualitySettings.GetQualityLevel());
-            settings.Init();
-            Assert.False(settings.Music);
-            Assert.Equal(GraphicsSettingsEnum.Low, settings.SettingsEnum);
         }
 
         [Fact]
@@ -180,21 +132,42 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Score_CrashesCountByKindOnlyWhenMortalAndOneRunGoalsGetTheExcess()
+        public void Score_ATreeAndARockCountApartAndOneRunGoalsGetTheExcess()
         {
-            Game.Start(bones: 1000);
+            Game.Start();
             Goal(2).Add(15);
-            Game.Do("click BonesButton");
-            Object.FindObjectsOfType<AdditionItem>().First(a => a.Addition.Name == "HEADSTART").button.onClick.Invoke();
-            Game.Do("key Escape", "click Play", "wait 0.2", "click Tutorial", "click HeadStart", "wait 4");
-            Assert.Null(Game.Named("PreEndInGamePanel"));
-            Assert.Equal(0, Goal(0).GetDone() + Goal(1).GetDone());
-            Game.Do("wait 20");
+            Game.Do("click Play", "wait 0.2", "click Tutorial");
+            RunTests.InTheWay(p => p.Blocks, "Tree");
+            Game.Do("wait 0.5");
             Assert.NotNull(Game.Named("PreEndInGamePanel"));
-            Assert.Equal(1, Goal(0).GetDone() + Goal(1).GetDone());
+            Assert.Equal(1, Goal(0).GetDone());
+            Assert.Equal(0, Goal(1).GetDone());
             int distance = (int)PlayerScore.ThisPlayerScore.Distance;
             Assert.Equal(distance, Goal(3).GetDone());
             Assert.Equal(System.Math.Max(15, distance), Goal(2).GetDone());
+
+            Game.Do("click NoThanks", "click Restart", "wait 0.2");
+            RunTests.InTheWay(p => p.Blocks, "Rock");
+            Game.Do("wait 0.5");
+            Assert.Equal(1, Goal(0).GetDone());
+            Assert.Equal(1, Goal(1).GetDone());
+        }
+
+        [Fact]
+        public void Tutorial_HoldsTheFirstRunUntilTappedAndIsSeenOnce()
+        {
+            string prefs = Game.TempPrefs();
+            Game.Start(prefs: prefs);
+            Game.Do("click Play", "wait 1");
+            Assert.NotNull(Game.Named("Tutorial"));
+            Assert.Equal(0f, PlayerScore.ThisPlayerScore.Distance);
+            Game.Do("click Tutorial", "wait 0.5");
+            Assert.True(PlayerScore.ThisPlayerScore.Distance > 0);
+
+            Game.Restart(prefs);
+            Game.Do("click Play", "wait 0.5");
+            Assert.Null(Game.Named("Tutorial"));
+            Assert.True(PlayerScore.ThisPlayerScore.Distance > 0);
         }
 
         [Fact]

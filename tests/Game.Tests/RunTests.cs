@@ -30,7 +30,7 @@ namespace Game.Tests
         }
 
         /// <summary>Puts a clone of the trail's own prefab in the husky's way.</summary>
-        static GameObject InTheWay(System.Func<PathPiece, GameObject[]> array, string name, float ahead = 1.5f)
+        internal static GameObject InTheWay(System.Func<PathPiece, GameObject[]> array, string name, float ahead = 1.5f)
         {
             GameObject prefab = array(Pieces[0]).First(p => p.name == name);
             return Object.Instantiate(prefab, Player.position + Vector3.forward * ahead, Quaternion.identity);
@@ -230,6 +230,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Phone_AHeldFingerSteersAndASwipeDownUsesTheAbility()
+        {
+            Game.Start(bones: 1300);
+            Game.Do("click Shop", "click SLOWMO", "click Buy", "key Escape");
+            Buy("REVIVE", 1);
+            Application.isMobilePlatform = true;
+            Game.Do("click Play", "wait 0.2", "click Tutorial", "touch left 0.5");
+            Assert.Null(Object.FindObjectOfType<ClickControls>());
+            Assert.InRange(Heading, -35.1f, -1f);
+            Game.Do("wait 31");
+            if (Game.Named("PreEndInGamePanel") != null) Game.Do("click Continue");
+            Game.Do("swipe down");
+            Assert.Equal(0.7f, Time.timeScale);
+        }
+
+        [Fact]
         public void J26_HeadstartFliesImmortalThenBlinks()
         {
             Game.Start(bones: 1000);
@@ -275,11 +291,20 @@ namespace Game.Tests
             Assert.Equal(1f, Time.timeScale);
             Assert.Null(Game.Named("CountDown"));
 
+            // Leaving the app and coming back counts down once.
             Game.Do("pause");
             Assert.Equal(0f, Time.timeScale);
-            Game.Do("resume", "wait 1");
+            Game.Do("resume");
+            float from = Time.unscaledTime;
+            var shown = new System.Collections.Generic.List<string>();
+            for (GameObject c; (c = Game.Named("CountDown")) != null && Time.unscaledTime - from < 2; Engine.Frame())
+                if (shown.LastOrDefault() != Game.Text("CountDown")) shown.Add(Game.Text("CountDown"));
+            Assert.Equal(new[] { "5", "4", "3", "2", "1" }, shown);
+            Assert.InRange(Time.unscaledTime - from, 0.45f, 0.7f);
             Assert.Equal(1f, Time.timeScale);
             Assert.False(PlayerScore.ThisPlayerScore.RunAudioManager.NormalSource.mute);
+            Game.Do("resume");
+            Assert.Null(Game.Named("CountDown"));
         }
 
         [Fact]
@@ -305,6 +330,9 @@ namespace Game.Tests
         {
             Game.Start(bones: 100);
             Buy("DOUBLE BONES", 1);
+            // Logged in from the options, with a best the service already holds.
+            Game.Do("click Options", "click Facebook", "key Escape");
+            FBManager.Instance.PostScore(42);
             Game.Do("click Play", "wait 0.2", "click Tutorial");
             InTheWay(p => p.Bone, "Bone");
             InTheWay(p => p.Bone, "Bone", 2.5f);
@@ -320,8 +348,17 @@ namespace Game.Tests
 
             Game.Do("click WatchAd", "click WatchAd");
             Assert.Equal(80 + 4 * run, PlayerDataController.Instance.Bones);
-            Game.Do("share", "pause", "resume", "share", "pause", "resume");
+            Game.Do("share", "pause", "resume");
+            Assert.Equal(80 + 4 * run, PlayerDataController.Instance.Bones);
+            Game.Do("click Share", "share", "pause", "resume", "click Share", "share", "pause", "resume");
             Assert.Equal(580 + 4 * run, PlayerDataController.Instance.Bones);
+
+            Game.Do("click FacebookLogin", "wait 0.1");
+            Transform rows = Object.FindObjectOfType<EndInGamePanel>().bestSaviorsParent;
+            Assert.NotNull(rows.GetChild(0).GetComponent<PlayerScoreRecord>());
+            Assert.StartsWith("RankInvitation", rows.GetChild(rows.childCount - 1).name);
+            Game.Do("click INVITE FRIENDS", "click INVITE FRIENDS");
+            Assert.Equal(1080 + 4 * run, PlayerDataController.Instance.Bones);
 
             Game.Do("click BonesStore");
             Assert.NotNull(Game.Named("BonesMenuPanel"));
@@ -329,7 +366,7 @@ namespace Game.Tests
             Assert.Null(Game.Named("BonesMenuPanel"));
             Game.Do("key Escape", "key Escape");
             Assert.Null(Game.Named("AboutMenuPanel"));
-            Game.Do("key Escape", "wait 0.1");
+            Game.Do("key Escape", "wait 0.2");
             Assert.Equal("Menu", SceneManager.GetActiveScene().name);
         }
 
