@@ -120,12 +120,12 @@ namespace Host
         {
             if (Application.isMobilePlatform)
             {
-                Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = from, rawPosition = from } };
+                Finger(TouchPhase.Began, from);
                 Engine.Frame();
-                Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = to, rawPosition = to } };
+                Finger(TouchPhase.Moved, to);
                 Engine.Frame();
                 Engine.Run(seconds);
-                Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = to, rawPosition = to } };
+                Finger(TouchPhase.Ended, to);
                 Engine.Frame();
                 Input.touches = new Touch[0];
                 return;
@@ -138,6 +138,11 @@ namespace Host
             Engine.Run(seconds);
             Input.SetMouseButton(0, false);
             Engine.Frame();
+        }
+
+        static void Finger(TouchPhase phase, Vector2 at)
+        {
+            Input.touches = new[] { new Touch { phase = phase, position = at, rawPosition = at } };
         }
 
         /// <summary>The active scene objects, in hierarchy order.</summary>

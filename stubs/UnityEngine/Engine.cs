@@ -375,7 +375,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
-            invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
+            invokes.RemoveAll(i => i.owner == owner && i.method == method);
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -393,7 +393,7 @@ namespace UnityEngine
 
         internal static void StopCoroutines(MonoBehaviour owner, string method)
         {
-            foreach (Coroutine c in coroutines.Where(c => c.owner == owner && (method == null || c.method == method)))
+            foreach (Coroutine c in coroutines.Where(c => c.owner == owner && c.method == method))
                 c.stopped = true;
         }
 

@@ -316,11 +316,15 @@ namespace UnityEngine.SceneManagement
         /// <summary>Loads at the end of this frame.</summary>
         public static void LoadScene(string name)
         {
-            LoadSceneAsync(name);
-            readyAt = 0;
+            Load(name, 0);
         }
 
         public static AsyncOperation LoadSceneAsync(string name)
+        {
+            return Load(name, AsyncLoadSeconds);
+        }
+
+        static AsyncOperation Load(string name, float seconds)
         {
             if (!scenes.ContainsKey(name))
             {
@@ -328,7 +332,7 @@ namespace UnityEngine.SceneManagement
                 return new AsyncOperation();
             }
             pending = name;
-            readyAt = Time.unscaledTime + AsyncLoadSeconds;
+            readyAt = Time.unscaledTime + seconds;
             pendingOp = new AsyncOperation();
             return pendingOp;
         }
