@@ -45,6 +45,7 @@ namespace Host
         }
 
         static readonly Vector2 Middle = new Vector2(540, 960);
+        static readonly string[] Inputs = { "click", "key", "hold", "swipe", "touch", "share", "pause", "resume", "quit" };
 
         /// <summary>Runs one command; false once the player quits.</summary>
         public static bool Run(string line)
@@ -53,6 +54,8 @@ namespace Host
             string[] words = (hash >= 0 ? line.Substring(0, hash) : line).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) return true;
             string arg = string.Join(" ", words.Skip(1));
+            // Input and quitting come after the Starts of a scene loaded at the end of the last frame.
+            if (Inputs.Contains(words[0])) Engine.RunStarts();
             try
             {
                 switch (words[0])

@@ -443,8 +443,9 @@ namespace UnityEngine
             return SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Behaviour>()).ToList();
         }
 
-        /// <summary>Objects made in a Start get theirs too, before the physics step.</summary>
-        static void RunStarts()
+        /// <summary>Objects made in a Start get theirs too, before the physics step. The host runs the
+        /// due ones before it hands input over, as Unity runs them before the Updates that read it.</summary>
+        public static void RunStarts()
         {
             for (bool more = true; more; )
             {

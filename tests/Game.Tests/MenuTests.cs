@@ -17,7 +17,7 @@ namespace Game.Tests
         static MusicPlayer Music { get { return SceneSingleton<MusicPlayer>.Instance; } }
 
         [Fact]
-        public void J1_LoadingShowsAnUpperCaseHintAndLoadsTheMenu()
+        public void J1_LoadingShowsAnUpperCaseHintAndLoadsTheMenuThatTakesAClickAtOnce()
         {
             Game.Fresh();
             Host.Program.Start(7, null);
@@ -26,8 +26,10 @@ namespace Game.Tests
             Assert.Equal(hint.ToUpperInvariant(), hint);
             Game.Do("wait 0.05");
             Assert.Equal("Loading", SceneManager.GetActiveScene().name);
-            Game.Do("wait 1");
-            Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+            // On the frame the Menu appears, a click at once reaches it after its Starts.
+            while (SceneManager.GetActiveScene().name != "Menu") Engine.Frame();
+            Game.Do("click Shop");
+            Assert.Equal(MenuPanelType.ShopMenuPanel, Object.FindObjectOfType<MenuPanelManager>().Current);
         }
 
         [Fact]
