@@ -33,7 +33,9 @@ public class FacebookSettings : SlideSettings
         SceneSingleton<MusicPlayer>.Instance.PlayButtonClick();
 
         // Subscribes before starting login so that completion updates the switch. The handler
-        // removes itself after firing once.
+        // removes itself after firing once, and a logout leaves it waiting, so it is removed
+        // before it is added.
+        SceneSingleton<FBManager>.Instance.LoggedIn -= OnLoginProcessEnded;
         SceneSingleton<FBManager>.Instance.LoggedIn += OnLoginProcessEnded;
 
         if (SceneSingleton<FBManager>.Instance.IsLoggedIn)

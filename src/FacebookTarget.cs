@@ -89,12 +89,12 @@ public class FacebookTarget : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Rewrites the distance text every frame, which overwrites the target score that SetPlayer
-	/// set.
+	/// Rewrites the distance text every frame until a friend's score to beat is shown.
 	/// </summary>
 	private void Update()
 	{
-		this.SetMyHighest();
+		if (!this.downloadedData)
+			this.SetMyHighest();
 	}
 
 	private void SetMyHighest()

@@ -164,15 +164,15 @@ public class FlashLight : MonoBehaviour
 		{
 			this.RenewLight();
 		}
-		// Drains even while decreasing is stopped; the flag is not read here.
-		this.remainingDurationSecs = Mathf.Max(0f, this.remainingDurationSecs - Time.deltaTime);
+		// Drains only while decreasing is enabled.
+		if (this._decreasingEnabled)
+			this.remainingDurationSecs = Mathf.Max(0f, this.remainingDurationSecs - Time.deltaTime);
 		float percentage = this.Percentage;
 		this.fill.fillAmount = percentage;
 		if (this.Fading)
 		{
-			// Scales so the fade starts near full brightness: at 0.25 charge it gives 1.25 times
-			// max, which drops to 0 at empty.
-			this.light.intensity = percentage * 5f * this._maxIntensity;
+			// Scales so the fade starts at full brightness at FlickerUnder and drops to 0 at empty.
+			this.light.intensity = percentage / this.FlickerUnder * this._maxIntensity;
 			Color ambientColor = this.GetAmbientColor(this.light.intensity);
 			this.Sun.SetSunLight(ambientColor, this.light.intensity);
 			if (this.ShouldFlick)

@@ -19,7 +19,7 @@ public class FollowPlayer : MonoBehaviour {
         // then.
         _offset = _transform.position - ObjectToFollow.position;
         _defaultOffset = _offset;
-        _rotationOffset = _transform.rotation.eulerAngles - ObjectToFollow.rotation.eulerAngles;
+        _rotationOffset = _transform.rotation.eulerAngles;
     }
 
     protected virtual void Update()

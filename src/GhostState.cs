@@ -56,10 +56,10 @@ public abstract class GhostState : TaldavelMonoBehaviour
             Rigidbody rb = GetComponent<Rigidbody>();
             if (rb != null)
             {
-				// Velocity is set before physics is re-enabled, so the body resumes its motion
-				// from before the pause.
-				rb.velocity = tempVelocity;
+				// Physics is re-enabled before the velocity is set, as a kinematic body ignores it,
+				// so the body resumes its motion from before the pause.
                 rb.isKinematic = false;
+				rb.velocity = tempVelocity;
             }
         }
     }

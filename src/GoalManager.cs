@@ -31,7 +31,7 @@ public class GoalManager
         Debug.Log(goals.Count);
         for (int i = 0; i < goals.Count; i++)
         {
-            goals[i].SetDataFromPlayerPrefs(ppData[i]);
+            goals[i].SetDataFromPlayerPrefs(ppData.Find(g => g.Key == goals[i].Key));
         }
     }
 

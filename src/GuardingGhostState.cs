@@ -46,7 +46,7 @@ public class GuardingGhostState : GhostState {
 		Quaternion toRotation = Quaternion.LookRotation (direction);
 		transform.rotation = Quaternion.Lerp (transform.rotation, toRotation, rotSmoothing);
 		transform.LookAt(_currentTarget);
-		transform.Translate(transform.forward * speed);
+		transform.Translate(Vector3.forward * speed);
 		Debug.DrawRay (transform.position, transform.forward, Color.red, 1);
 		// The cooldown stops a raycast that keeps hitting from choosing a new target every frame.
 		if (Physics.Raycast (transform.position, transform.forward, 1f) && remains <= 0f) {

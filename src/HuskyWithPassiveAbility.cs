@@ -15,11 +15,7 @@ public abstract class HuskyWithPassiveAbility : Husky
 		return null;
 	}
 
-	/// <summary>
-	/// This hides Husky.IsSpecialUsable rather than overriding it, so a call through a Husky
-	/// reference still returns true.
-	/// </summary>
-	public virtual bool IsSpecialUsable()
+	public override bool IsSpecialUsable()
 	{
 		return false;
 	}

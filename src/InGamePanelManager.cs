@@ -89,11 +89,12 @@ public class InGamePanelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike SwitchBackToDeathScreen, this does not turn sharing back on.
+    /// Like SwitchBackToDeathScreen, this turns sharing back on.
     /// </summary>
     public void SwitchFromAbout()
     {
         SceneSingleton<MusicPlayer>.Instance.PlayButtonClick();
+        AppAdvisory.SharingSystem.VSSHARE.self.gameObject.SetActive(true);
         aboutMenuPanel.gameObject.SetActive(false);
         aboutIsUp = false;
     }

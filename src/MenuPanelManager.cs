@@ -66,7 +66,7 @@ public class MenuPanelManager : MonoBehaviour {
         // Switching to a panel already in history unwinds back to it instead of pushing it again.
         if (historyStack.Contains(mpt))
         {
-            PopTo(mpt);
+            PopTo(mpt, false);
         }
         else
         {
@@ -102,16 +102,16 @@ public class MenuPanelManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Pops silently until mpt is current, then plays a single click. mpt must be in the history,
-    /// or the pops run out and throw.
+    /// Pops silently until mpt is current, then plays a single click if playSound. mpt must be in
+    /// the history, or the pops run out and throw.
     /// </summary>
-    public void PopTo(MenuPanelType mpt)
+    public void PopTo(MenuPanelType mpt, bool playSound = true)
     {
         while (this._current != mpt)
         {
             this.GoBack(false);
         }
-        SceneSingleton<MusicPlayer>.Instance.PlayButtonClick();
+        if (playSound) SceneSingleton<MusicPlayer>.Instance.PlayButtonClick();
     }
 	
 	// Update is called once per frame

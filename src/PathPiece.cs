@@ -37,6 +37,7 @@ public class PathPiece : MonoBehaviour
 
 	private GameObject[][] arrays;
 	private List<GameObject>[] instantiatedObjects;
+	private readonly List<Mesh> combinedMeshes = new List<Mesh>();
 	private System.Func<int, int>[] delegates;
 
 	private bool[,] arr;
@@ -144,6 +145,7 @@ public class PathPiece : MonoBehaviour
 
 			filter.sharedMesh = new Mesh();
 			filter.sharedMesh.CombineMeshes(combine);
+			combinedMeshes.Add(filter.sharedMesh);
 
 			// Every group uses the one shared material, so all blocks must share it for the merge
 			// to look right.
@@ -190,6 +192,9 @@ public class PathPiece : MonoBehaviour
 
 	private void DestroyMe()
 	{
+		// The merged meshes were made at runtime, so they go with the piece.
+		foreach (Mesh mesh in combinedMeshes)
+			Destroy(mesh);
 		Destroy(gameObject);
 	}
 

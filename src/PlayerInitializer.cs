@@ -23,7 +23,7 @@ public class PlayerInitializer : MonoBehaviour
 		huskyMat = renderer.materials[0];
 		scarfMat = renderer.materials[1];
 		// With no owned dog or no "HEADLAMP" upgrade, default data is created. Keys are case
-		// sensitive: the default step adds "HeadLamp", so this check still fails on later runs.
+		// sensitive, so the default step adds "HEADLAMP" too.
 		if (PlayerDataController.Instance.Huskies.Count == 0 || !PlayerDataController.Instance.Upgrades.ContainsKey("HEADLAMP"))
 		{
 			SetDefaultSettings();
@@ -80,10 +80,10 @@ public class PlayerInitializer : MonoBehaviour
 		spotlight.spotAngle = 30.0f;
 		flashLight.MaxBatteryLife = 5.0f;
 
-		if (!PlayerDataController.Instance.Upgrades.ContainsKey("HeadLamp"))
+		if (!PlayerDataController.Instance.Upgrades.ContainsKey("HEADLAMP"))
 		{
-			PlayerDataController.Instance.Upgrades.Add("HeadLamp", new HeadLamp("HeadLamp", new int[] { 500 }, new float[] { 5.0f }));
-			// Added only together with "HeadLamp", so an existing key cannot throw on Add.
+			PlayerDataController.Instance.Upgrades.Add("HEADLAMP", new HeadLamp("HeadLamp", new int[] { 500 }, new float[] { 5.0f }));
+			// Added only together with "HEADLAMP", so an existing key cannot throw on Add.
 			PlayerDataController.Instance.Upgrades.Add("ABILITY RELOAD", new AbilityReload("Ability Reload", new int[] { 500 }, new float[] { 20.0f }));
 		}
 	}

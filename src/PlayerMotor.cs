@@ -28,9 +28,8 @@ public class PlayerMotor : MonoBehaviour {
     }
 
     protected void PerformRotationDumping() {
-        // Halves the distance to _defaultRotation each step, so turning fades unless Update keeps
-        // applying it.
-        RotationVelocity = Vector3.Slerp(RotationVelocity, _defaultRotation, 0.5f);
+        // Halves the rotation input each step, so turning fades unless Update keeps applying it.
+        RotationVelocity = Vector3.Slerp(RotationVelocity, Vector3.zero, 0.5f);
     }
 
     protected void PerformMove() {

@@ -21,7 +21,7 @@ namespace Assets
 
 		void Reposition()
 		{
-			for (int i = 0; i < _transform.childCount - 1; i++) {
+			for (int i = 0; i < _transform.childCount; i++) {
 				// Integer x step from -50 to 9 along left and z from 0 to 40, relative to origin
 				// shifted 2 right.
 				var destination = _originPoint + Random.Range(-50, 10)*Vector3.left + Random.Range(0f, 40f)*Vector3.forward;

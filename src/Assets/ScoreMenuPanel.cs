@@ -43,9 +43,9 @@ namespace Assets
                 NotLoggedPanel.SetActive(false);
                 LoggedPanel.SetActive(true);
 
-                // These handlers are added on every Start while logged in, and Start runs again on
-                // Activate and on each LoggedIn event, so the leaderboard handler can pile up;
-                // only the score handler removes itself.
+                // Start runs again on Activate and on each LoggedIn event, so the leaderboard handler
+                // is removed before it is added; the score handler removes itself.
+                SceneSingleton<FBManager>.Instance.LeaderboardLoaded -= RecreateRankInv;
                 SceneSingleton<FBManager>.Instance.LeaderboardLoaded += RecreateRankInv;
                 SceneSingleton<FBManager>.Instance.MyScoreDownloaded += OnMyScoreDownloaded;
 
@@ -158,8 +158,9 @@ namespace Assets
         public void FacebookLogin()
         {
             SceneSingleton<MusicPlayer>.Instance.PlayButtonClick();
-            // Start is rerun after login so the panel switches to the logged-in view; this handler
-            // is added again on every click.
+            // Start is rerun after login so the panel switches to the logged-in view; removing the
+            // handler first keeps one however often the button is pressed.
+            SceneSingleton<FBManager>.Instance.LoggedIn -= Start;
             SceneSingleton<FBManager>.Instance.LoggedIn += Start;
             SceneSingleton<FBManager>.Instance.InitNLogin();
         }

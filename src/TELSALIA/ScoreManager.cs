@@ -2,6 +2,7 @@ namespace TELSALIA
 {
     using System;
     using System.Collections.Generic;
+    using System.Threading.Tasks;
     using Firebase.Database;
     using UnityEngine;
     
@@ -38,7 +39,7 @@ namespace TELSALIA
                     Debug.Log("Skóre " + score + " bylo uloženo na serveru");
                     HandleScores(score, LocalScore);
                 }
-            });
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void RaiseScoreUpdated(int score)
@@ -92,7 +93,7 @@ namespace TELSALIA
                     }
 
                 }
-            });
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>

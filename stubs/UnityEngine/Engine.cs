@@ -1,11 +1,13 @@
 // Stand-in for the Unity engine's player loop (not part of Unity's API): it keeps the live objects,
 // sends the lifecycle messages by name, runs invokes, coroutines, tweens and physics, destroys at the
-// end of the frame and loads the scenes the host registered. Frame() runs one frame.
+// end of the frame and loads the scenes the host registered. Frame() runs one frame. As Unity does, it
+// gives the main thread a SynchronizationContext whose posted work runs in the next frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -18,6 +20,34 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static int building;
+        static Thread mainThread;
+        static readonly MainThreadContext context = new MainThreadContext();
+
+        public static bool OnMainThread { get { return Thread.CurrentThread == mainThread; } }
+
+        /// <summary>The thread that resets the engine or runs its frames is the main thread.</summary>
+        static void TakeMainThread()
+        {
+            mainThread = Thread.CurrentThread;
+            SynchronizationContext.SetSynchronizationContext(context);
+        }
+
+        class MainThreadContext : SynchronizationContext
+        {
+            public readonly List<KeyValuePair<SendOrPostCallback, object>> posted = new List<KeyValuePair<SendOrPostCallback, object>>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                lock (posted) posted.Add(new KeyValuePair<SendOrPostCallback, object>(d, state));
+            }
+
+            public void RunPosted()
+            {
+                List<KeyValuePair<SendOrPostCallback, object>> due;
+                lock (posted) { due = posted.ToList(); posted.Clear(); }
+                foreach (var p in due) p.Key(p.Value);
+            }
+        }
 
         /// <summary>Exceptions the scripts threw; the loop logs them and goes on, as Unity does.</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
@@ -32,6 +62,8 @@ namespace UnityEngine
         /// <summary>Destroys every object and clears time, input, prefs, tweens and assets.</summary>
         public static void Reset()
         {
+            TakeMainThread();
+            lock (context.posted) context.posted.Clear();
             foreach (GameObject g in objects.ToList()) DestroyNow(g, false);
             objects.Clear();
             destroyQueue.Clear();
@@ -326,6 +358,12 @@ namespace UnityEngine
         {
             if (obj.destroyed) return;
             GameObject go = obj as GameObject;
+            if (go == null && !(obj is Component))
+            {
+                // An asset made at runtime, such as a mesh.
+                obj.destroyed = true;
+                return;
+            }
             if (go == null)
             {
                 Component c = (Component)obj;
@@ -403,6 +441,7 @@ namespace UnityEngine
         /// coroutines, then the frame's destroys and a pending scene load.</summary>
         public static void Frame()
         {
+            TakeMainThread();
             Time.Advance();
             RunStarts();
             Time.fixedAccumulator += Time.deltaTime;
@@ -426,6 +465,7 @@ namespace UnityEngine
             }
             StepCoroutines(false);
             StepCoroutines(true);
+            context.RunPosted();
             Input.EndFrame();
             ProcessDestroys();
             SceneManager.LoadPending();

@@ -156,39 +156,39 @@ namespace UnityEngine
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
         static string file;
 
-        public static int GetInt(string key, int defaultValue = 0)
+        /// <summary>As in Unity, the prefs may be used on the main thread only.</summary>
+        static Dictionary<string, object> Values(string method)
         {
-            lock (values)
-            {
-                object v;
-                return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-            }
+            if (!Engine.OnMainThread) throw new InvalidOperationException(method + " can only be called from the main thread.");
+            return values;
         }
 
-        public static void SetInt(string key, int value) { lock (values) values[key] = value; }
+        public static int GetInt(string key, int defaultValue = 0)
+        {
+            object v;
+            return Values("GetInt").TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
+        }
+
+        public static void SetInt(string key, int value) { Values("SetInt")[key] = value; }
 
         public static string GetString(string key, string defaultValue = "")
         {
-            lock (values)
-            {
-                object v;
-                return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
-            }
+            object v;
+            return Values("GetString").TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
         }
 
-        public static void SetString(string key, string value) { lock (values) values[key] = value; }
+        public static void SetString(string key, string value) { Values("SetString")[key] = value; }
 
-        public static bool HasKey(string key) { lock (values) return values.ContainsKey(key); }
+        public static bool HasKey(string key) { return Values("HasKey").ContainsKey(key); }
 
-        public static void DeleteAll() { lock (values) values.Clear(); }
+        public static void DeleteAll() { Values("DeleteAll").Clear(); }
 
         /// <summary>Writes the prefs to the file the host named, if any.</summary>
         public static void Save()
         {
             if (file == null) return;
-            lock (values)
-                File.WriteAllLines(file, values.Select(p => (p.Value is int ? "i" : "s") + "\t" + p.Key + "\t" +
-                    (p.Value is int ? p.Value.ToString() : Uri.EscapeDataString((string)p.Value))));
+            File.WriteAllLines(file, values.Select(p => (p.Value is int ? "i" : "s") + "\t" + p.Key + "\t" +
+                (p.Value is int ? p.Value.ToString() : Uri.EscapeDataString((string)p.Value))));
         }
 
         /// <summary>Stand-in: names the prefs file (none for null) and loads what it holds.</summary>
@@ -196,9 +196,8 @@ namespace UnityEngine
         {
             file = path;
             if (path == null || !File.Exists(path)) return;
-            lock (values)
-                foreach (string[] p in File.ReadAllLines(path).Select(l => l.Split('\t')).Where(p => p.Length == 3))
-                    values[p[1]] = p[0] == "i" ? (object)int.Parse(p[2]) : Uri.UnescapeDataString(p[2]);
+            foreach (string[] p in File.ReadAllLines(path).Select(l => l.Split('\t')).Where(p => p.Length == 3))
+                values[p[1]] = p[0] == "i" ? (object)int.Parse(p[2]) : Uri.UnescapeDataString(p[2]);
         }
     }
 

@@ -318,6 +318,8 @@ namespace Game.Tests
             Game.Do("click FacebookLogin", "click Back", "click Ranking");
             Assert.Contains("Name: YOU", Game.Screen());
             Assert.Contains("Distance: 321 m", Game.Screen());
+            // The first place's frame is gold (252, 221, 91 of 255).
+            Assert.Equal(91 / 255f, Object.FindObjectOfType<BestSavior>().Ramecek.color.b, 3);
             Game.Do("click INVITE FRIENDS", "click INVITE FRIENDS");
             Assert.Equal(500, PlayerDataController.Instance.Bones);
 

@@ -46,7 +46,8 @@ namespace Game.Tests
             string saved = PlayerPrefs.GetString("all_saves");
 
             Game.Fresh();
-            PlayerPrefs.SetString("all_saves", saved);
+            // A save from before HeadStart was sold: the others are matched by name.
+            PlayerPrefs.SetString("all_saves", System.Text.RegularExpressions.Regex.Replace(saved, "\\{[^{}]*\"HeadStart\"[^{}]*\\},", ""));
             Host.Program.Start(7, null);
             Game.Do("wait 0.5");
             MultiGoal rocks = Goal(1);
@@ -55,6 +56,7 @@ namespace Game.Tests
             Assert.True(rocks.goals[0].rewardTaken);
             Assert.Null(rocks.TakeReward());
             Assert.Equal(1, PlayerDataController.Instance.CountOfRecoveries);
+            Assert.Equal(0, PlayerDataController.Instance.Additions["HEADSTART"].Count);
         }
 
         [Fact]

@@ -49,13 +49,14 @@ namespace Game.Tests
             Assert.True(blocks.All(b => b.transform.position.z > first.transform.position.z + 12));
             Assert.True(blocks.Select(b => b.transform.eulerAngles.y).Distinct().Count() > 1);
             Game.Do("click Tutorial", "click HeadStart", "wait 1");
-            Assert.Contains(first.GetComponentsInChildren<MeshRenderer>(), r => r.name.StartsWith("GroupOf"));
+            Mesh merged = first.GetComponentsInChildren<MeshFilter>().First(f => f.name.StartsWith("GroupOf")).sharedMesh;
             PathPiece second = Pieces.First(p => p != first);
             Assert.Equal(first.transform.Find("Connection").position, second.transform.position);
             Assert.Null(second.transform.Find("Signs_FBX"));
             Assert.Equal(71, second.GetComponentsInChildren<Obstacle>().Length);
             Game.Do("wait 2");
             Assert.False(first);
+            Assert.False(merged);
             Assert.True(Difficulty.Counter >= 3);
         }
 
@@ -174,6 +175,11 @@ namespace Game.Tests
             Assert.NotEmpty(pack);
             Assert.Contains(Ghost.firstBusted, pack);
             Assert.True(Vector3.Distance(Ghost.firstBusted.transform.position, cone.transform.position) < 0.2f);
+            // A ghost still guarding, far ahead, walks the way it faces.
+            Ghost guard = Object.FindObjectsOfType<Ghost>().First(g => g.transform.position.z > Player.position.z + 25);
+            Vector3 at = guard.transform.position;
+            Engine.Frame();
+            Assert.True(Vector3.Dot((guard.transform.position - at).normalized, guard.transform.forward) > 0.999f);
 
             if (Game.Named("PreEndInGamePanel") != null) Game.Do("click Continue");
             Game.Do("key Escape");
@@ -377,24 +383,21 @@ namespace Game.Tests
             Game.Do("click Options", "click Facebook");
             PlayerPrefs.SetInt("TopDistance", 100);
             var root = Firebase.Database.FirebaseDatabase.DefaultInstance.RootReference;
+            // The replies are handled on the main thread, in the next frame.
             ScoreManager.Instance.DownloadScore();
-            Assert.True(Eventually(() => Stored(root) == "100"));
+            Game.Do("wait 0.1");
+            Assert.Equal("100", Stored(root));
 
             root.Child("scores").Child(FBManager.FBID).SetValueAsync(250);
             ScoreManager.Instance.DownloadScore();
-            Assert.True(Eventually(() => PlayerPrefs.GetInt("TopDistance") == 250));
+            Game.Do("wait 0.1");
+            Assert.Equal(250, PlayerPrefs.GetInt("TopDistance"));
         }
 
         static string Stored(Firebase.Database.DatabaseReference root)
         {
             var snapshot = root.Child("scores").Child(FBManager.FBID).GetValueAsync().Result;
             return snapshot.Exists ? snapshot.GetValue(false).ToString() : null;
-        }
-
-        static bool Eventually(System.Func<bool> condition)
-        {
-            for (int i = 0; i < 100 && !condition(); i++) System.Threading.Thread.Sleep(20);
-            return condition();
         }
 
         [Fact]

@@ -138,18 +138,17 @@ namespace Assets.Scripts.Controllers
 
             GoalManager.Instance.Init(data.goals);
             List<Addition> additions = Additions.Values.ToList();
-            // Saved additions and upgrades are matched by position, not by name. This relies on
-            // the dictionary's value order matching the order at save time, with at least as many
-            // saved entries.
+            // Saved additions and upgrades are matched by name; one the save does not hold keeps
+            // its own value.
             for (int i = 0; i < additions.Count; i++)
             {
-                additions[i].Init(data.additions[i]);
+                additions[i].Init(data.additions.Find(a => a.Name == additions[i].Name) ?? additions[i]);
             }
 
             List<Upgrade> upgrades = Upgrades.Values.ToList();
             for (int i = 0; i < upgrades.Count; i++)
             {
-                upgrades[i].Init(data.upgrades[i]);
+                upgrades[i].Init(data.upgrades.Find(u => u.Name == upgrades[i].Name) ?? upgrades[i]);
             }
 
         }

@@ -39,6 +39,9 @@ namespace Assets.Scripts.Effectors
 
             colliders.ForEach(x => x.gameObject.layer = LayerMask.NameToLayer("Immortal"));
 
+            // A blink still running from an earlier pickup is stopped, so only one toggles.
+            if (routine != null)
+                StopCoroutine(routine);
             routine = StartCoroutine(Blink(duration));
         }
 

@@ -45,6 +45,8 @@ namespace Assets.Scripts.Effectors
             IndicatorIcon.sprite = _speed < 1 ? slowSprite : fastSprite;
             if (_speed < 1 && !PathGenerator.IsWinter)
                 _parts.Play();
+            else
+                _parts.Stop();
             if (speed > 1)
                 soundInvoker.PlaySound();
         }

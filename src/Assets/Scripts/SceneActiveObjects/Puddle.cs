@@ -59,9 +59,9 @@ namespace Assets.Scripts.SceneActiveObjects
 			if (!stay)
 			{
 				--countColliding;				
+				triggered = false;
 				if (countColliding <= 0)
 				{
-					triggered = false;
 					countColliding = 0;					
 					PlayerScore.ThisPlayerScore.RunAudioManager.HighlightNormal();
 				}
