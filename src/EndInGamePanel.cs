@@ -284,7 +284,9 @@ public class EndInGamePanel : InGamePanel {
     public void LoginToFacebookClicked()
     {
         SceneSingleton<MusicPlayer>.Instance.PlayButtonClick();
-		FBManager.Instance.LoggedIn += () => {TakeCareOfSaviors();};
+		// Removed before it is added, so pressing login again keeps one handler.
+		FBManager.Instance.LoggedIn -= TakeCareOfSaviors;
+		FBManager.Instance.LoggedIn += TakeCareOfSaviors;
         FBManager.Instance.InitNLogin();
     }
 
