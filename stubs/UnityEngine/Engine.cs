@@ -358,15 +358,15 @@ namespace UnityEngine
         {
             if (obj.destroyed) return;
             GameObject go = obj as GameObject;
-            if (go == null && !(obj is Component))
-            {
-                // An asset made at runtime, such as a mesh.
-                obj.destroyed = true;
-                return;
-            }
             if (go == null)
             {
-                Component c = (Component)obj;
+                Component c = obj as Component;
+                if (c == null)
+                {
+                    // An asset made at runtime, such as a mesh.
+                    obj.destroyed = true;
+                    return;
+                }
                 Behaviour b = c as Behaviour;
                 if (b != null && messages)
                 {
