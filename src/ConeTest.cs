@@ -44,7 +44,7 @@ public class ConeTest : MonoBehaviour
 			{
 				Vector3 newLocalPosition = this.gc.GetNewLocalPosition();
 				this.gos.Add(GameObject.CreatePrimitive(PrimitiveType.Cube));
-				this.gos.Last<GameObject>().transform.position = (this.transoformToGlobal ? this.gc.MakeLocalTargetGlobal(newLocalPosition) : newLocalPosition);
+				this.gos.Last().transform.position = (this.transoformToGlobal ? this.gc.MakeLocalTargetGlobal(newLocalPosition) : newLocalPosition);
 			}
 		}
 	}

@@ -55,7 +55,7 @@ public class EndInGamePanel : InGamePanel {
     /// Height divided by width below 1.5 counts as a tablet. A 1536x2048 portrait screen gives 1.33
     /// (tablet); a 1080x1920 one gives 1.78 (phone).
     /// </summary>
-    private bool IsTablet { get { return (float)Screen.height / (float)Screen.width < 1.5f; } }
+    private bool IsTablet { get { return (float)Screen.height / Screen.width < 1.5f; } }
 
     private bool scorePosted = false;
 

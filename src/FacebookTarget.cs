@@ -48,21 +48,14 @@ public class FacebookTarget : MonoBehaviour
 
 	private void OnCleanLeaderboardLoaded(List<PlayerScoreRecordData> list)
 	{
-		int i = 0;
-		int num = list.Count - 1;
+		int rank = 0;
 		// Assigns ranks from the end of the list; index 0 is never ranked and keeps its default 0,
 		// so it sorts first.
-		while (num > 0)
+		for (int i = list.Count - 1; i > 0; i--)
 		{
-			int num2 = i + 1;
-			num2 = (list[num].Poradi = num2);
-			num--;
-			i = num2;
+			list[i].Poradi = ++rank;
 		}
-		this.records = list;
-		this.records = (from x in this.records
-		orderby x.Poradi
-		select x).ToList<PlayerScoreRecordData>();
+		this.records = list.OrderBy(x => x.Poradi).ToList();
 		this.records.ForEach(delegate(PlayerScoreRecordData x)
 		{
 			// Each record triggers Reimage once, and Reimage then drops the handler.
@@ -85,7 +78,7 @@ public class FacebookTarget : MonoBehaviour
 		{
 			this.SetPlayer();
 		}
-		MonoBehaviour.print("Načetl se obrázek pro " + obj.Name);
+		print("Načetl se obrázek pro " + obj.Name);
 	}
 
 	/// <summary>
@@ -105,14 +98,7 @@ public class FacebookTarget : MonoBehaviour
 
 	private void SetPlayer()
 	{
-		Image photo = this._photo;
-		Sprite photo2 = this._currentTarget.Photo;
-		Sprite sprite;
-		if ((sprite = photo2) == null)
-		{
-			sprite = this._defaultAvatar;
-		}
-		photo.sprite = sprite;
+		this._photo.sprite = this._currentTarget.Photo != null ? this._currentTarget.Photo : this._defaultAvatar;
 		this._distance.text = this._currentTarget.Score + " m";
 	}
 

@@ -84,7 +84,7 @@ public class FlashLight : MonoBehaviour
 	{
 		// Keeps the scene's own ambient colour so renewal and breathing return to it.
 		this.b = RenderSettings.ambientLight;
-		this.imagesToBlink = base.transform.GetComponentsInChildren<Image>().ToList<Image>();
+		this.imagesToBlink = base.transform.GetComponentsInChildren<Image>().ToList();
 		this.soundInvoker = base.GetComponent<SoundInvoker>();
 		this._maxIntensity = this.light.intensity;
 		if (PathGenerator.IsWinter)

@@ -58,12 +58,11 @@ public class GhostsCone : FollowPlayer
         base.GetCloserContinuously(amount);
     }
 
-    private float GetXByZ(float x)
+    private float GetXByZ(float z)
     {
         // Half-width equals depth, so the cone widens one unit sideways per unit behind its
         // origin.
-        var x2 = 1 * x;
-        return x2;
+        return z;
     }
 
     public Vector3 GetNewLocalPosition()
@@ -80,8 +79,7 @@ public class GhostsCone : FollowPlayer
         var xmax = GetXByZ(randomz);
         var randomx = Random.Range(-xmax, xmax);
         // Points lie behind the cone, z from 0 to -4; a depth of 3 gives x between -3 and 3.
-        var vec = -(randomz * Vector3.forward) + randomx * Vector3.right;
-        return vec;
+        return -(randomz * Vector3.forward) + randomx * Vector3.right;
     }
 
     public Vector3 MakeLocalTargetGlobal(Vector3 localTarget)
@@ -97,9 +95,8 @@ public class GhostsCone : FollowPlayer
         var xmax = GetXByZ(z);
         // Bounds are exclusive, so a point exactly on the edge, or at the tip where xmax is 0, is
         // outside.
-        var x = position.x > (transform.position.x - xmax) &&
-                position.x < (transform.position.x + xmax);
-        return x;
+        return position.x > (transform.position.x - xmax) &&
+               position.x < (transform.position.x + xmax);
     }
 
     public void SetDefaultOffset(float timeToContinue)

@@ -61,7 +61,7 @@ public class PathGenerator : MonoBehaviour
 		boneEffectChange.SetWinter(winter);
 		runAudioManager.ReloadSources();
 		GameObject[] prefabs = genWinter ? WinterPrefabs : SummerPrefabs;
-		GameObject newPathPiece = (GameObject)Instantiate(prefabs[Random.Range(0, prefabs.Length)]);
+		GameObject newPathPiece = Instantiate(prefabs[Random.Range(0, prefabs.Length)]);
 		newPathPiece.transform.SetParent(transform);
 		newPathPiece.transform.position = currentConnection;
 		// The next piece attaches where this one ends. The prefab needs a child named

@@ -257,7 +257,7 @@ public class PathPiece : MonoBehaviour
 		newPosition += transform.position;
 		// Drops each object 0.45 below the prefab's own height.
 		newPosition.y -= 0.45f;
-		GameObject tempGO = (GameObject)Instantiate(arr[index], newPosition, arr[index].transform.rotation, transform);
+		GameObject tempGO = Instantiate(arr[index], newPosition, arr[index].transform.rotation, transform);
 		instantiatedObjects[arrIndex].Add(tempGO);
 		if (arrIndex == 0)
 		{

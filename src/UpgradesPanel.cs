@@ -20,17 +20,16 @@ public class UpgradesPanel : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
-		List<string> list = PlayerDataController.Instance.Upgrades.Keys.ToList();
+		List<string> keys = PlayerDataController.Instance.Upgrades.Keys.ToList();
 		for (int i = this.ContentRef.childCount; i < PlayerDataController.Instance.Upgrades.Count; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.UpgradePrefab);
-			gameObject.transform.SetParent(this.ContentRef, worldPositionStays: false);
+			GameObject row = Instantiate(this.UpgradePrefab);
+			row.transform.SetParent(this.ContentRef, worldPositionStays: false);
 		}
 		// Rows follow the order of the dictionary keys; every child must carry an UpgradeItem.
-		for (int j = 0; j < list.Count; j++)
+		for (int j = 0; j < keys.Count; j++)
 		{
-			Assets.UpgradeItem component = this.ContentRef.GetChild(j).GetComponent<Assets.UpgradeItem>();
-			component.SetUpgrade(PlayerDataController.Instance.Upgrades[list[j]]);
+			this.ContentRef.GetChild(j).GetComponent<Assets.UpgradeItem>().SetUpgrade(PlayerDataController.Instance.Upgrades[keys[j]]);
 		}
 	}
 }

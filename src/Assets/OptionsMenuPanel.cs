@@ -30,7 +30,7 @@ namespace Assets
          
             // The spacer is shown only when height/width is at least 1.5. For example, 1920x1080
             // in portrait gives 1.78, so it is shown; 1024x768 gives 1.33, so it is hidden.
-            Space.SetActive(((float)Screen.height / (float)Screen.width) < 1.5f ? false : true);
+            Space.SetActive(((float)Screen.height / Screen.width) < 1.5f ? false : true);
             this.vlg = GetComponentInChildren<VerticalLayoutGroup>();
             this.vlg.CalculateLayoutInputVertical();
 

@@ -68,7 +68,7 @@ namespace Assets
 			// Stops the splash once no water trigger lies within 1 unit.
 			if (isInWater || parts.IsAlive())
 			{
-				Collider[] colls = Physics.OverlapSphere(transform.position, 1.0f, (int)WaterTriggerLayerMask);
+				Collider[] colls = Physics.OverlapSphere(transform.position, 1.0f, WaterTriggerLayerMask);
 				if (colls == null || colls.Length == 0)
 				{
 					isInWater = false;
@@ -105,7 +105,7 @@ namespace Assets
 			_currentTarget = new Vector3(xAxis, _stableY, zAxis);
 			if (successCounter > 0)
 			{
-				if (Physics.Linecast(_t.position, _currentTarget, (int)BlockLayerMask))
+				if (Physics.Linecast(_t.position, _currentTarget, BlockLayerMask))
 				{
 					--successCounter;
 					// Draws again after a blocked line. A clear line sets the budget back to 10.

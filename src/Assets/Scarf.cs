@@ -56,11 +56,7 @@ namespace Assets
 			this.unlocked = (PlayerPrefs.HasKey(this.key) || path.Contains("Default"));
 			// The path needs at least one '/', otherwise index 1 throws. For "Scarves/Red" the
 			// name is "Red".
-			string name = path.Split(new char[]
-			{
-				'/'
-			})[1];
-			this.Name = name;
+			this.Name = path.Split('/')[1];
 		}
 
 		/// <summary>

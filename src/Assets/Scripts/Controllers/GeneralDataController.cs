@@ -209,7 +209,7 @@ namespace Assets.Scripts.Controllers
         {
             // This stores the toggle state, 1 or 0, not the enum value that Init reads back. It
             // therefore round-trips only if the enum's High and Low values are 1 and 0.
-            PlayerPrefs.SetInt("SettingsEnum", (int)(obj.CurrentStatus ? 1 : 0));
+            PlayerPrefs.SetInt("SettingsEnum", obj.CurrentStatus ? 1 : 0);
         }
 
         public void SettingsEnumChange()
