@@ -22,8 +22,7 @@ public class GoalManager
     }
 
     /// <summary>
-    /// Goals and saved data are paired by index, so ppData needs at least as many entries as goals,
-    /// in the same order.
+    /// Saved data is matched to each goal by Key; a goal the save lacks gets null and starts over.
     /// </summary>
     public void Init(List<MultiGoal> ppData)
     {

@@ -23,9 +23,9 @@ public class GraphicsSettings : AbstractSettings
 
     public override void SettingsChanged(bool val)
     {
-        // Blocks repeated presses for 1 s while the handle moves; ToInvoke re-enables the button.
+        // Blocks repeated presses for 1 s while the handle moves; EnableButton re-enables the button.
         button.interactable = false;
-        Invoke("ToInvoke",1.0f);
+        Invoke("EnableButton",1.0f);
         LeanTween.move(Handle, val
             ? HighPosition
             : LowPosition, AnimationTime);
@@ -61,7 +61,7 @@ public class GraphicsSettings : AbstractSettings
         SettingsChanged(obj == GraphicsSettingsEnum.High);
     }
 
-    void ToInvoke()
+    void EnableButton()
     {
         button.interactable = true;
     }

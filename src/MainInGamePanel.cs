@@ -205,10 +205,10 @@ public class MainInGamePanel : InGamePanel {
 		CountDownText.gameObject.SetActive (true);
 		countDownActive = true;
 		countDown = 5;
-		StartCoroutine (RepeatMe2());
+		StartCoroutine (CountDownRoutine());
 	}
 
-	private IEnumerator RepeatMe2() {
+	private IEnumerator CountDownRoutine() {
 		while (countDownActive) {
 			// Realtime wait, because Time.timeScale is 0 while paused and a scaled wait would
 			// never end.

@@ -75,14 +75,14 @@ public class PathPiece : MonoBehaviour
 		CreateObstaclesNonCoroutine();
 		// Only blocks (array 0) are merged, and only after a delay. Pickups stay separate objects
 		// so they can animate and be destroyed.
-		Invoke("InvokeMeLater", 1.0f);
+		Invoke("CombineBlockMeshes", 1.0f);
 		if (GeneralDataController.Instance.SettingsEnum == GraphicsSettingsEnum.High)
 		{
 			Destroy(GetComponentInChildren<ShadowReceiver>());
 		}
 	}
 
-	private void InvokeMeLater()
+	private void CombineBlockMeshes()
 	{
 		CombineMesh(instantiatedObjects[0]);
 	}

@@ -122,7 +122,7 @@ public class PlayVideo : MonoBehaviour
         videoPlayer.isLooping = false;
     }
 
-    void ToInvoke()
+    void AllowSceneActivation()
     {
         Async.allowSceneActivation = true;
     }

@@ -110,7 +110,7 @@ public class PlayerController : MonoBehaviour {
 		_continueFactor = 1.5f;
 		_animator.speed = 2.25f;
 		// Speed and animation restart at 1.5x and ease to 1 over TimeToContinue.
-		LeanTween.value (gameObject, TweenContinue, 1.5f, 1f, TimeToContinue);
+		LeanTween.value (gameObject, TweenContinue, _continueFactor, 1f, TimeToContinue);
         _ghostCone.SetDefaultOffset(TimeToContinue);
         StartCoroutine (Blink (2f));
 	}

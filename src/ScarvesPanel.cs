@@ -30,7 +30,7 @@ public class ScarvesPanel : MonoBehaviour {
     void OnEnable()
     {
 
-        var added = scarfItems.Select(x => x.Scarf1).ToList();
+        var added = scarfItems.Select(x => x.Scarf).ToList();
 
         for (int i = 0; i < PlayerDataController.Instance.Scarves.Count; i++)
         {

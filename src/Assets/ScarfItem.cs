@@ -17,7 +17,7 @@ namespace Assets
         public Text nameText;
         public Button button;
 
-        public Scarf Scarf1
+        public Scarf Scarf
         {
             get { return scarf; }
         }

@@ -51,7 +51,7 @@ namespace Assets
 			this.button.onClick.AddListener(ClickedBuy);
 			// Needs at least five children under BottomPanelUnlocked, each an Image holding a
 			// Text, otherwise GetChild throws here.
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < locking_images.Length; i++)
 			{
 				locking_images[i] = BottomPanelUnlocked.GetChild(i).GetComponent<Image>();
 				locking_texts[i] = locking_images[i].GetComponentInChildren<Text>(true);

@@ -28,13 +28,13 @@ namespace TELSALIA
 
         public void PostScore(int score)
         {
-            reference.Child("scores").Child(FBManager.FBID).SetValueAsync(score).ContinueWith(task2 =>
+            reference.Child("scores").Child(FBManager.FBID).SetValueAsync(score).ContinueWith(task =>
             {
-                if (task2.IsFaulted)
+                if (task.IsFaulted)
                 {
-                    Debug.Log("Cannot upload data! " + task2.Exception);
+                    Debug.Log("Cannot upload data! " + task.Exception);
                 }
-                else if (task2.IsCompleted)
+                else if (task.IsCompleted)
                 {
                     Debug.Log("Skóre " + score + " bylo uloženo na serveru");
                     HandleScores(score, LocalScore);
