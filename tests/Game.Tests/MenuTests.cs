@@ -10,14 +10,14 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The start and the menu, J1 to J18, each played through the host's scenes as a player would.
+    /// The start and the menu, each played through the host's scenes as a player would.
     /// </summary>
     public class MenuTests
     {
         static MusicPlayer Music { get { return SceneSingleton<MusicPlayer>.Instance; } }
 
         [Fact]
-        public void J1_LoadingShowsAnUpperCaseHintAndLoadsTheMenuThatTakesAClickAtOnce()
+        public void LoadingShowsAnUpperCaseHintAndLoadsTheMenuThatTakesAClickAtOnce()
         {
             Game.Fresh();
             Host.Program.Start(7, null);
@@ -33,7 +33,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J2_MenuStartRestoresSavedAdditionsAndRegistersOnce()
+        public void MenuStartRestoresSavedAdditionsAndRegistersOnce()
         {
             string prefs = Game.TempPrefs();
             Game.Start(bones: 1000, prefs: prefs);
@@ -55,7 +55,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J3_ButtonsAndEscapeNavigateThePanels()
+        public void ButtonsAndEscapeNavigateThePanels()
         {
             Game.Start();
             var manager = Object.FindObjectOfType<MenuPanelManager>();
@@ -77,7 +77,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J4_WalletShowsTheBonesThenAnimatesAndSavesEachChange()
+        public void WalletShowsTheBonesThenAnimatesAndSavesEachChange()
         {
             Game.Start(bones: 1000);
             Game.Do("wait 0.5");
@@ -95,7 +95,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J5_MusicLoopsAfterItsIntroAndTheSettingsSilenceIt()
+        public void MusicLoopsAfterItsIntroAndTheSettingsSilenceIt()
         {
             Game.Start(bones: 1001);
             AudioSource music = Music.GetComponent<AudioSource>();
@@ -125,7 +125,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J6_TogglesShowTheirStateAndPersist()
+        public void TogglesShowTheirStateAndPersist()
         {
             string prefs = Game.TempPrefs();
             Game.Start(prefs: prefs);
@@ -151,7 +151,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J7_GraphicsSwitchesQualityFlashesTheNoticeAndPersists()
+        public void GraphicsSwitchesQualityFlashesTheNoticeAndPersists()
         {
             string prefs = Game.TempPrefs();
             Game.Start(prefs: prefs);
@@ -175,7 +175,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J8_FacebookLogsInAndOutAndGooglePlayStaysOut()
+        public void FacebookLogsInAndOutAndGooglePlayStaysOut()
         {
             Game.Start();
             Game.Do("click Options", "wait 0.1", "click Facebook");
@@ -189,7 +189,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J9_ShopBuysAHuskyWithMoreBonesThanItsPrice()
+        public void ShopBuysAHuskyWithMoreBonesThanItsPrice()
         {
             Game.Start(bones: 1000);
             Game.Do("click Shop", "click SLOWMO");
@@ -213,7 +213,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J10_ScarvesListTheUnlockedOnesAndDressTheHusky()
+        public void ScarvesListTheUnlockedOnesAndDressTheHusky()
         {
             Game.Start();
             Game.Do("click Shop");
@@ -228,7 +228,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J11_TabsAndSwipesSwitchTheShopTab()
+        public void TabsAndSwipesSwitchTheShopTab()
         {
             Game.Start();
             Game.Do("click Shop", "click ScarvesTab", "wait 0.6");
@@ -245,7 +245,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J12_UpgradesLevelUpToTheCapAndAbilityReloadWaitsForAHusky()
+        public void UpgradesLevelUpToTheCapAndAbilityReloadWaitsForAHusky()
         {
             string prefs = Game.TempPrefs();
             Game.Start(bones: 15000, prefs: prefs);
@@ -268,7 +268,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J13_AdditionsAddOneEachAndCountTowardsGoalSeven()
+        public void AdditionsAddOneEachAndCountTowardsGoalSeven()
         {
             Game.Start(bones: 170);
             Game.Do("click BonesButton");
@@ -283,7 +283,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J14_AboutOpensTheLinkAndTheMail()
+        public void AboutOpensTheLinkAndTheMail()
         {
             Game.Start();
             Game.Do("click About", "click Web", "click Mail");
@@ -292,7 +292,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J15_MyHuskySwitchesCameraTurnsOnSwipeAndRaisesTaps()
+        public void MyHuskySwitchesCameraTurnsOnSwipeAndRaisesTaps()
         {
             Game.Start();
             var panel = Resources.FindObjectsOfTypeAll<Assets.Scripts.MyHuskyMenuPanel>().First();
@@ -309,7 +309,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J16_RankingKeepsTheHigherBestAndPaysTheInvitationOnce()
+        public void RankingKeepsTheHigherBestAndPaysTheInvitationOnce()
         {
             Game.Start();
             PlayerPrefs.SetInt("TopDistance", 321);
@@ -337,7 +337,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J17_GoalsCarryProgressAndPayTheirRewardsOnce()
+        public void GoalsCarryProgressAndPayTheirRewardsOnce()
         {
             string prefs = Game.TempPrefs();
             Game.Start(prefs: prefs);
@@ -368,7 +368,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J18_AchievementSlidesInWithItsMedalAndLeaves()
+        public void AchievementSlidesInWithItsMedalAndLeaves()
         {
             Game.Start();
             Game.Do("wait 0.5");

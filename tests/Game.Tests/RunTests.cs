@@ -12,7 +12,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The run, J19 to J34, played through the host's scenes as a player would.
+    /// The run, played through the host's scenes as a player would.
     /// </summary>
     public class RunTests
     {
@@ -37,7 +37,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J19_TrailPiecesJoinScatterAndGo()
+        public void TrailPiecesJoinScatterAndGo()
         {
             Game.Start(bones: 1000);
             Buy("HEADSTART", 1);
@@ -61,7 +61,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J20_PlayerInitializerDressesTheHuskyAndSetsItsAbilityAndLamp()
+        public void PlayerInitializerDressesTheHuskyAndSetsItsAbilityAndLamp()
         {
             Game.Start(bones: 3100);
             Game.Do("click BonesButton", "click Buy", "key Escape", "click Shop", "click ZOMBIE", "click Buy", "key Escape", "click Play", "wait 0.1");
@@ -77,7 +77,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J21_KeysMouseAndButtonsSteerWithinTheAngle()
+        public void KeysMouseAndButtonsSteerWithinTheAngle()
         {
             Game.ToRun();
             Game.Do("hold A 0.5");
@@ -99,7 +99,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J22_PickupsScoreAndStartTheirEffects()
+        public void PickupsScoreAndStartTheirEffects()
         {
             Game.ToRun();
             InTheWay(p => p.Bone, "Bone");
@@ -164,7 +164,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J23_GhostsChaseJoinThePackAndFreezeWhilePaused()
+        public void GhostsChaseJoinThePackAndFreezeWhilePaused()
         {
             Game.Start(bones: 2000);
             Buy("REVIVE", 13);
@@ -190,7 +190,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J24_TheLampDrainsFlickersGoesOutAndSpaceRefillsIt()
+        public void TheLampDrainsFlickersGoesOutAndSpaceRefillsIt()
         {
             Game.ToRun();
             var lamp = Object.FindObjectOfType<FlashLight>();
@@ -217,7 +217,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J25_SwipeDownUsesTheChargedAbilityThenItRecharges()
+        public void SwipeDownUsesTheChargedAbilityThenItRecharges()
         {
             Game.Start(bones: 1300);
             Game.Do("click Shop", "click SLOWMO", "click Buy", "key Escape");
@@ -252,7 +252,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J26_HeadstartFliesImmortalThenBlinks()
+        public void HeadstartFliesImmortalThenBlinks()
         {
             Game.Start(bones: 1000);
             Buy("HEADSTART", 2);
@@ -280,7 +280,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J27_PauseStopsTheRunAndResumeCountsDown()
+        public void PauseStopsTheRunAndResumeCountsDown()
         {
             Game.ToRun();
             Game.Do("key Escape");
@@ -314,7 +314,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J28_ACrashOffersAReviveOrEndsTheRun()
+        public void ACrashOffersAReviveOrEndsTheRun()
         {
             Game.Start(bones: 200);
             Buy("REVIVE", 1);
@@ -332,7 +332,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J29_EndScreenCreditsTheRunAndPaysTheExtrasOnce()
+        public void EndScreenCreditsTheRunAndPaysTheExtrasOnce()
         {
             Game.Start(bones: 100);
             Buy("DOUBLE BONES", 1);
@@ -377,7 +377,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J30_ScoreManagerKeepsTheHigherBestInTheCloudAndLocally()
+        public void ScoreManagerKeepsTheHigherBestInTheCloudAndLocally()
         {
             Game.Start();
             Game.Do("click Options", "click Facebook");
@@ -401,7 +401,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J31_TheTargetShowsTheLargerOfTheRunAndTheBest()
+        public void TheTargetShowsTheLargerOfTheRunAndTheBest()
         {
             Game.Start();
             PlayerPrefs.SetInt("TopDistance", 500);
@@ -413,7 +413,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J32_TheSceneLives()
+        public void TheSceneLives()
         {
             Game.ToRun();
             Transform cam = Camera.main.transform;

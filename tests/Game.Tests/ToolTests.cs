@@ -8,12 +8,12 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// J33 and J34: the object pools and the helpers no scene of the game holds, set up as a scene would.
+    /// The object pools and the helpers no scene of the game holds, set up as a scene would.
     /// </summary>
     public class ToolTests
     {
         [Fact]
-        public void J33_CachePoolsHandOutAndTakeBackByTheirType()
+        public void CachePoolsHandOutAndTakeBackByTheirType()
         {
             Game.Fresh();
             Engine.Build(() =>
@@ -47,7 +47,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J34_HelpersPreviewTheConeFollowAndShowOnePanel()
+        public void HelpersPreviewTheConeFollowAndShowOnePanel()
         {
             Game.Fresh();
             GameObject target = new GameObject("Target");
